@@ -1,0 +1,128 @@
+using System.Collections.Generic;
+using Android.App;
+using Android.Content;
+using Android.OS;
+using Android.Runtime;
+using Android.Graphics.Drawables;
+using Android.Views;
+using Android.Util;
+using Android.Graphics;
+using Android.Widget;
+using Android.Webkit;
+using Newtonsoft.Json;
+using Park.Droid.ParkWebService;
+using AlertDialog = Android.App.AlertDialog;
+
+namespace Park.Droid
+{
+    [Activity()]
+    public class HistoryOrderActivity : FrameActivity
+    {
+        ListView listview;
+
+        protected override void InitializeComponent()
+        {
+            base.InitializeComponent();
+
+            ColorDrawable blackdw = new ColorDrawable(Color.Transparent);
+            SetContent(listview = new ListView(this)
+            {
+                VerticalScrollBarEnabled = false,
+                Divider = blackdw,
+                Selector = blackdw,
+            });
+            Caption = "历史订单";
+            parkid = Intent.GetIntExtra("parkid", 0);
+            var pws = new ParkWebService.ParkWebService();
+            if (parkid > 0)
+            {
+                Loading.Show();
+                pws.GetOrderListByParkIDCompleted += new GetOrderListByParkIDCompletedEventHandler(pws_GetOrderListByParkIDCompleted);
+                pws.GetOrderListByParkIDAsync(parkid);
+            }
+            else
+            {
+                Loading.Show();
+                pws.GetOrderListHistoryCompleted += new GetOrderListHistoryCompletedEventHandler(pws_GetOrderListHistoryCompleted);
+                pws.GetOrderListHistoryAsync(Shared.Id);
+            }
+        }
+        private void pws_GetOrderListByParkIDCompleted(object sender, GetOrderListByParkIDCompletedEventArgs e)
+        {
+            Loading.Hide();
+            if (e.Error != null)
+            {
+                ShowToast(e.Error.Message);
+                return;
+            }
+            var list = new ListAdapter<OrderModel>(this, Resource.Layout.OrdersItem, JsonConvert.DeserializeObject<List<OrderModel>>(e.Result));
+            list.ItemBound += ItemBound;
+            listview.Adapter = list;
+            listview.ItemClick += listview_ItemClick1;
+        }
+        private int parkid;
+        private void pws_GetOrderListHistoryCompleted(object sender, GetOrderListHistoryCompletedEventArgs e)
+        {
+            Loading.Hide();
+            if (e.Error != null)
+            {
+                ShowToast(e.Error.Message);
+                return;
+            }
+            var list = new ListAdapter<OrderModel>(this, Resource.Layout.OrdersItem, JsonConvert.DeserializeObject<List<OrderModel>>(e.Result));
+            list.ItemBound += ItemBound;
+            listview.Adapter = list;
+            listview.ItemClick += listview_ItemClick;
+        }
+
+        void listview_ItemClick1(object sender, AdapterView.ItemClickEventArgs e)
+        {
+            var list = listview.Adapter as ListAdapter<OrderModel>;
+            var intent = new Intent(this, typeof(OrderDetail_ParkA_ctivity));
+            intent.PutExtra("orderid", list[e.Position].Id);
+            StartActivity(intent);
+        }
+        void listview_ItemClick(object sender, AdapterView.ItemClickEventArgs e)
+        {
+            var list = listview.Adapter as ListAdapter<OrderModel>;
+            var intent = new Intent(this, typeof(OrderDetailActivity));
+            intent.PutExtra("orderid", list[e.Position].Id);
+            StartActivity(intent);
+        }
+
+        private void ItemBound(int position, ViewGroup v, OrderModel m)
+        {
+            var order = v.FindViewById<TextView>(Resource.Id.tvID);
+            var date = v.FindViewById<TextView>(Resource.Id.tvDate);
+            date.Text = m.addtime.AddHours(8).ToString("yyyy-MM-dd HH:mm:ss");
+            var type = v.FindViewById<TextView>(Resource.Id.tvType);
+            type.Text = m.order_type;
+            var address = v.FindViewById<TextView>(Resource.Id.tvAddress);
+            address.Text = m.Address;
+            var state = v.FindViewById<TextView>(Resource.Id.tvState);
+            var express = "";
+            switch (m.order_state)
+            {
+                case 0:
+                    express = "新增加";
+                    break;
+                case 1:
+                    express = "交易创建";
+                    break;
+                case 2:
+                    express = "交易完成";
+                    break;
+                case 3:
+                    express = "交易异常";
+                    break;
+                case 4:
+                    express = "交易取消";
+                    break;
+                case 5:
+                    express = "已过期";
+                    break;
+            }
+            state.Text = express;
+        }
+    }
+}

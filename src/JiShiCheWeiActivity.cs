@@ -88,6 +88,7 @@ namespace Park.Droid
             spintype.ItemSelected += spintype_ItemSelected;
             #endregion
             BaiduMapLoad();
+            StartService(new Intent(this, typeof(MessageService1)));
             #region 使用其他城市
 
             btnOther = FindViewById(Resource.Id.otherCity);

@@ -14,7 +14,6 @@ using Android.Views;
 using Android.Widget;
 using Park.Droid;
 using Android.Views.InputMethods;
-using Park.Droid.WxApi;
 using Android.Text;
 using Newtonsoft.Json;
 using Android.Net;

@@ -6,7 +6,6 @@ using Android.OS;
 using Android.Runtime;
 using Android.Views;
 using Android.Graphics;
-using DDU;
 using Android.Widget;
 using Newtonsoft.Json;
 using Android.Graphics.Drawables;

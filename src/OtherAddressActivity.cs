@@ -10,7 +10,6 @@ using Android.OS;
 using Android.Text;
 using Com.Baidu.Mapapi.Search;
 using Com.Baidu.Mapapi.Search.Core;
-using DDU;
 using Newtonsoft.Json;
 using Com.Baidu.Mapapi.Search.Poi;
 using Com.Baidu.Location;

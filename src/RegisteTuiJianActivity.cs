@@ -16,7 +16,6 @@ using Android.Widget;
 using Park.Droid;
 using System.IO;
 using Android.Views.InputMethods;
-using Park.Droid.WxApi;
 using Android.Text;
 using Newtonsoft.Json;
 using Android.Net;

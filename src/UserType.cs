@@ -7,6 +7,7 @@ namespace Park.Droid
     {
         Normal = 0,
         ParkingAdministrator = 1,
-        VIPUser = 2
+        VIPUser = 2,
+        ProxyUser = 3
     }
 }

@@ -1,0 +1,100 @@
+// Stand-in for Android.OS: bundles, handlers and messages on the device's main thread, timers, process, storage.
+using System;
+using System.Collections.Generic;
+using Android.App;
+
+namespace Android.OS
+{
+    public class Bundle : Java.Lang.Object
+    {
+        internal readonly Dictionary<string, object> Map = new Dictionary<string, object>();
+        public Bundle() { }
+        public Bundle(Bundle b) { if (b != null) PutAll(b); }
+        public void PutAll(Bundle b) { foreach (var kv in b.Map) Map[kv.Key] = kv.Value; }
+        public void PutInt(string key, int value) => Map[key] = value;
+        public void PutString(string key, string value) => Map[key] = value;
+        public bool ContainsKey(string key) => Map.ContainsKey(key);
+        public ICollection<string> KeySet() => Map.Keys;
+        internal T Get<T>(string key, T def) => Map.TryGetValue(key, out var v) && v is T t ? t : def;
+        public int GetInt(string key, int def = 0) => Get(key, def);
+        public string GetString(string key) => Get<string>(key, null);
+        public object Get(string key) => Map.TryGetValue(key, out var v) ? v : null;
+    }
+
+    public interface IParcelable { }
+    public interface IBinder { }
+    public class Binder : Java.Lang.Object, IBinder { }
+
+    public class Message : Java.Lang.Object
+    {
+        public int What { get; set; }
+        public int Arg1 { get; set; }
+        public int Arg2 { get; set; }
+        public Java.Lang.Object Obj { get; set; }
+        public Handler Target { get; set; }
+    }
+
+    public class Looper : Java.Lang.Object
+    {
+        public static Looper MainLooper { get; } = new Looper();
+    }
+
+    /// <summary>A handler of the main thread: its messages and actions run on the device's queue.</summary>
+    public class Handler : Java.Lang.Object
+    {
+        public Handler() { }
+        public Handler(Looper looper) { }
+        public virtual void HandleMessage(Message msg) { }
+        public virtual void DispatchMessage(Message msg) => HandleMessage(msg);
+        public bool SendMessage(Message msg) => SendMessageDelayed(msg, 0);
+        public bool SendMessageDelayed(Message msg, long delayMillis) { msg.Target = this; Device.Post(() => DispatchMessage(msg), delayMillis); return true; }
+        public bool SendEmptyMessage(int what) => SendMessage(new Message { What = what });
+        public bool Post(Action action) => PostDelayed(action, 0);
+        public bool PostDelayed(Action action, long delayMillis) { Device.Post(action, delayMillis); return true; }
+    }
+
+    /// <summary>Ticks every interval and finishes after the whole time, on the main thread, in real time.</summary>
+    public abstract class CountDownTimer : Java.Lang.Object
+    {
+        readonly long future, interval;
+        DateTime stopAt;
+        int generation;
+        protected CountDownTimer(long millisInFuture, long countDownInterval) { future = millisInFuture; interval = countDownInterval; }
+        public abstract void OnTick(long millisUntilFinished);
+        public abstract void OnFinish();
+        public CountDownTimer Start()
+        {
+            int gen = ++generation;
+            if (future <= 0) { OnFinish(); return this; }
+            stopAt = DateTime.UtcNow.AddMilliseconds(future);
+            Device.Post(() => Step(gen), 0);
+            return this;
+        }
+        public void Cancel() => generation++;
+        void Step(int gen)
+        {
+            if (gen != generation) return;
+            long left = (long)(stopAt - DateTime.UtcNow).TotalMilliseconds;
+            if (left <= 0) { OnFinish(); return; }
+            if (left < interval) { Device.Post(() => Step(gen), left); return; }
+            OnTick(left);
+            if (gen == generation) Device.Post(() => Step(gen), interval);
+        }
+    }
+
+    public static class Process
+    {
+        public static int MyPid() => 4242;
+        /// <summary>Killing the app's own process ends the app on the device (never the host process).</summary>
+        public static void KillProcess(int pid) { if (pid == MyPid()) Device.Kill(); }
+    }
+
+    public static class Environment
+    {
+        public static Java.IO.File ExternalStorageDirectory => new Java.IO.File(System.IO.Path.Combine(Device.DataDir, "sdcard"));
+        public static string DirectoryPictures = "Pictures";
+        public static Java.IO.File GetExternalStoragePublicDirectory(string type) => new Java.IO.File(ExternalStorageDirectory, type);
+    }
+
+    public enum BuildVersionCodes { Base = 1 }
+}

@@ -31,6 +31,7 @@ namespace Android.Views
         public ViewStates Visibility { get; set; }
         public virtual bool Enabled { get; set; } = true;
         public Java.Lang.Object Tag { get; set; }
+        public bool Selected { get; set; }
         public Drawable Background { get; private set; }
         public bool VerticalScrollBarEnabled { get; set; } = true;
         public IViewParent Parent { get; internal set; }

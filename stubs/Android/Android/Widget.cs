@@ -186,6 +186,7 @@ namespace Android.Widget
         public void SetDropDownViewResource(int resource) => dropDownResource = resource;
         public override int Count => items.Count;
         public override T this[int position] => items[position];
+        public new T GetItem(int position) => items[position];
         public override long GetItemId(int position) => position;
         public override View GetView(int position, View convertView, ViewGroup parent) => Row(resource, position, convertView, parent);
         public override View GetDropDownView(int position, View convertView, ViewGroup parent) => Row(dropDownResource, position, convertView, parent);

@@ -42,7 +42,8 @@ namespace Android.App
 
     public class Activity : ContextWrapper
     {
-        internal View Content;
+        FrameLayout decor;
+        internal FrameLayout Decor => decor ?? (decor = new FrameLayout(this) { Id = Android.Resource.Id.Content, IsRoot = true });
         internal Activity Caller;
         internal int RequestCode = -1;
         internal Result ResultCode = Result.Canceled;
@@ -82,8 +83,8 @@ namespace Android.App
         }
 
         public virtual void SetContentView(int layoutResID) => SetContentView(LayoutInflater.Inflate(layoutResID, null));
-        public virtual void SetContentView(View view) { Content = view; view.Attach(this); }
-        public View FindViewById(int id) => Content?.FindViewById(id);
+        public virtual void SetContentView(View view) { Decor.RemoveAllViews(); Decor.AddView(view); }
+        public View FindViewById(int id) => Decor.FindViewById(id);
         public T FindViewById<T>(int id) where T : View => (T)FindViewById(id);
 
         public void StartActivityForResult(Intent intent, int requestCode) => Device.StartActivity(this, intent, requestCode);
@@ -118,7 +119,8 @@ namespace Android.App
     public class Dialog : Java.Lang.Object, IDialogInterface
     {
         internal readonly Context Owner;
-        internal View Content;
+        FrameLayout decor;
+        internal FrameLayout Decor => decor ?? (decor = new FrameLayout(Owner) { Id = Android.Resource.Id.Content, IsRoot = true });
         bool created;
         public Dialog(Context context) { Owner = context; }
         public Dialog(Context context, int theme) { Owner = context; Device.Style(theme); }
@@ -128,8 +130,8 @@ namespace Android.App
         protected virtual void OnStart() { }
         protected virtual void OnStop() { }
         public void SetContentView(int layoutResID) => SetContentView(new LayoutInflater(Owner).Inflate(layoutResID, null));
-        public void SetContentView(View view) { Content = view; view.Attach(Owner); }
-        public View FindViewById(int id) => Content?.FindViewById(id);
+        public void SetContentView(View view) { Decor.RemoveAllViews(); Decor.AddView(view); }
+        public View FindViewById(int id) => Decor.FindViewById(id);
         public T FindViewById<T>(int id) where T : View => (T)FindViewById(id);
         public void SetCanceledOnTouchOutside(bool cancel) { }
         public virtual void SetTitle(string title) => Title = title;

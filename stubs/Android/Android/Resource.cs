@@ -5,7 +5,7 @@ namespace Android
 {
     public sealed class Resource
     {
-        public static class Id { public const int Text1 = 16908308; }
+        public static class Id { public const int Content = 16908290, Text1 = 16908308; }
 
         public static class Layout
         {

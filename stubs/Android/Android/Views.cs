@@ -47,13 +47,12 @@ namespace Android.Views
                 {
                     if (v.Visibility != ViewStates.Visible) return false;
                     if (v.Parent is ViewFlipper f && f.CurrentView != v) return false;
-                    if (v.Parent == null) return v.attached;
+                    if (v.Parent == null) return v.IsRoot;
                 }
                 return false;
             }
         }
-        bool attached;
-        internal virtual void Attach(Context owner) { attached = true; }
+        internal bool IsRoot;
 
         public virtual bool PerformClick()
         {
@@ -88,8 +87,8 @@ namespace Android.Views
     {
         internal readonly List<View> Views = new List<View>();
         public ViewGroup(Context context) : base(context) { }
-        public int ChildCount => Views.Count;
-        public View GetChildAt(int index) => index >= 0 && index < Views.Count ? Views[index] : null;
+        public int ChildCount => Children.Count();
+        public View GetChildAt(int index) => Children.ElementAtOrDefault(index);
         public void AddView(View child) => AddView(child, -1);
         public void AddView(View child, LayoutParams @params) => AddView(child, -1);
         public virtual void AddView(View child, int index)

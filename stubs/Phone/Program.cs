@@ -14,7 +14,7 @@ static class Program
 
     static void Main()
     {
-        Console.OutputEncoding = System.Text.Encoding.UTF8;
+        Console.OutputEncoding = new System.Text.UTF8Encoding(false);
         Do(() => { Device.Launch(typeof(Park.Droid.ParkApplication).Assembly); Device.RunUntilIdle(); });
         Print();
         string line;

@@ -31,7 +31,7 @@ namespace Android.App
         internal static AppManifest Manifest;
         internal sealed class AppManifest
         {
-            public string PackageName, VersionName;
+            public string PackageName, VersionName, Label;
             public int VersionCode;
             public Dictionary<string, string> MetaData = new Dictionary<string, string>();
         }
@@ -193,6 +193,7 @@ namespace Android.App
                 m.PackageName = (string)root.Attribute("package") ?? m.PackageName;
                 m.VersionName = (string)root.Attribute(a + "versionName") ?? m.VersionName;
                 m.VersionCode = (int?)root.Attribute(a + "versionCode") ?? 1;
+                m.Label = (string)root.Element("application")?.Attribute(a + "label");
                 foreach (var md in root.Elements("application").Elements("meta-data"))
                     m.MetaData[(string)md.Attribute(a + "name")] = (string)md.Attribute(a + "value");
             }
@@ -365,6 +366,7 @@ namespace Android.App
             }
             var activity = (Activity)Activator.CreateInstance(type);
             activity.Intent = intent;
+            activity.Title = type.GetCustomAttribute<ActivityAttribute>()?.Label ?? Manifest.Label;
             if (requestCode >= 0) { activity.Caller = caller; activity.RequestCode = requestCode; }
             if (top != null && top.Resumed) top.Call("pause");
             Activities.Add(activity);

@@ -31,8 +31,16 @@ static class Program
     static void Do(Action action)
     {
         try { action(); }
-        catch (Exception e) { Console.WriteLine("! " + (e is System.Reflection.TargetInvocationException && e.InnerException != null ? e.InnerException : e)); }
+        catch (Exception e)
+        {
+            if (e is System.Reflection.TargetInvocationException && e.InnerException != null) e = e.InnerException;
+            Console.WriteLine("! " + e.GetType().Name + ": " + e.Message);
+            Console.Error.WriteLine(e);
+        }
     }
+
+    /// <summary>"-" names the screen's list that has no id.</summary>
+    static int ListId(string name) => name == "-" ? View.NoId : Device.Id(name);
 
     static double D(string s) => double.Parse(s, CultureInfo.InvariantCulture);
 
@@ -43,8 +51,8 @@ static class Program
         {
             case "tap": Device.Tap(Device.Id(w[1])); break;
             case "type": Device.Type(Device.Id(w[1]), Rest(2)); break;
-            case "item": Device.Item(Device.Id(w[1]), int.Parse(w[2])); break;
-            case "hold": Device.Hold(Device.Id(w[1]), int.Parse(w[2])); break;
+            case "item": Device.Item(ListId(w[1]), int.Parse(w[2])); break;
+            case "hold": Device.Hold(ListId(w[1]), int.Parse(w[2])); break;
             case "pick": Device.Pick(Device.Id(w[1]), int.Parse(w[2])); break;
             case "button": Device.Button(Rest(1)); break;
             case "time": var t = w[1].Split(':'); Device.Time(int.Parse(t[0]), int.Parse(t[1])); break;
@@ -59,7 +67,7 @@ static class Program
             case "start": Device.Start(w[1], w.Skip(2).ToArray()); break;
             default: Console.WriteLine("? commands: tap ID | type ID TEXT | item ID N | hold ID N | pick ID N | button TEXT | time HH:mm | back"
                 + " | gps LAT LNG PROVINCE CITY DISTRICT ADDRESS | photo FILE | marker N | window | mapclick LAT LNG | mapdouble LAT LNG"
-                + " | notify N | start ACTIVITY [KEY=VALUE ...] | quit"); break;
+                + " | notify N | start ACTIVITY [KEY=VALUE ...] | quit   (ID - : the list without id)"); break;
         }
     }
 
@@ -101,9 +109,9 @@ static class Program
         var name = Device.IdName(v.Id);
         if (v is AdapterView list)
         {
-            if (name != null)
+            if (name != null || v is ListView)
             {
-                Console.WriteLine(indent + name + " " + v.GetType().Name + (v is Spinner s ? " = " + s.SelectedItem : " (" + list.ChildCount + " rows)"));
+                Console.WriteLine(indent + (name ?? "-") + " " + v.GetType().Name + (v is Spinner s ? " = " + s.SelectedItem : " (" + list.ChildCount + " rows)"));
                 if (!(v is Spinner))
                     for (int i = 0; i < list.ChildCount; i++) Console.WriteLine(indent + "  [" + i + "] " + string.Join(" | ", Texts(list.GetChildAt(i))));
             }

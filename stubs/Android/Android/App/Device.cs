@@ -406,10 +406,18 @@ namespace Android.App
 
         static T Shown<T>(int id) where T : View
         {
-            var v = Find<T>(id) ?? throw new InvalidOperationException("no view " + (IdName(id) ?? id.ToString()) + " on the screen");
+            var v = (id == View.NoId ? IdlessList() as T : null) ?? Find<T>(id) ?? throw new InvalidOperationException("no view " + (IdName(id) ?? id.ToString()) + " on the screen");
             if (!v.IsShown) throw new InvalidOperationException("view " + (IdName(id) ?? id.ToString()) + " is not shown");
             return v;
         }
+
+        /// <summary>The shown list that has no id (lists the app makes in code), for Item and Hold with View.NoId.</summary>
+        static AdapterView IdlessList()
+        {
+            return Descendants(TopDialog?.Decor).Concat(Descendants(TopActivity?.Decor)).OfType<AdapterView>().FirstOrDefault(v => v.Id == View.NoId && v.IsShown);
+        }
+        static IEnumerable<View> Descendants(View v) =>
+            v == null ? Enumerable.Empty<View>() : new[] { v }.Concat(v.Children.SelectMany(Descendants));
 
         static void Act(Action action) { action(); RunUntilIdle(); }
 
@@ -422,14 +430,14 @@ namespace Android.App
             if (!(v is EditText)) throw new InvalidOperationException(IdName(id) + " is not an edit field");
             v.Text = text;
         });
-        /// <summary>Taps list row n, or picks entry n of a spinner.</summary>
+        /// <summary>Taps list row n, or picks entry n of a spinner (id View.NoId: the screen's list that has no id).</summary>
         public static void Item(int id, int n) => Act(() =>
         {
             var v = Shown<View>(id);
             if (v is Spinner s) s.SetSelection(n);
             else ((ListView)v).PerformItemClick(n);
         });
-        /// <summary>Holds list row n (long click).</summary>
+        /// <summary>Holds list row n (long click; id View.NoId: the screen's list that has no id).</summary>
         public static void Hold(int id, int n) => Act(() => Shown<ListView>(id).PerformItemLongClick(n));
         /// <summary>Picks entry n of a spinner.</summary>
         public static void Pick(int id, int n) => Act(() => Shown<Spinner>(id).SetSelection(n));

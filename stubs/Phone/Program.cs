@@ -83,7 +83,7 @@ static class Program
                 Console.WriteLine("  marker " + i + ": " + map.Markers[i].Title + " @ " + map.Markers[i].Position?.Latitude + "," + map.Markers[i].Position?.Longitude);
             if (map.ShownInfoWindow != null) { Console.WriteLine("  info window:"); Views(map.ShownInfoWindow.View, "    "); }
         }
-        foreach (var d in Device.Dialogs.Where(d => d.IsShowing).ToList())
+        foreach (var d in Device.Dialogs.Where(d => d.IsShowing && (d.Context == top || !(d.Context is Activity))).ToList())
         {
             Console.WriteLine("  [dialog] " + Device.DialogTitle(d) + (Device.DialogMessage(d) == null ? "" : ": " + Device.DialogMessage(d))
                 + string.Concat(Device.DialogButtons(d).Select(b => "  [" + b + "]")));

@@ -52,10 +52,9 @@ namespace Android.App
         LayoutInflater inflater;
 
         public Intent Intent { get; set; }
-        public bool IsFinishing { get; internal set; }
+        internal bool IsFinishing;
         public string Title { get; set; }
         public LayoutInflater LayoutInflater => inflater ?? (inflater = new LayoutInflater(this));
-        public Application Application => (Application)Application.Context;
 
         protected virtual void OnCreate(Bundle savedInstanceState) { }
         protected virtual void OnStart() { }
@@ -88,7 +87,6 @@ namespace Android.App
         public T FindViewById<T>(int id) where T : View => (T)FindViewById(id);
 
         public void StartActivityForResult(Intent intent, int requestCode) => Device.StartActivity(this, intent, requestCode);
-        public void StartActivityForResult(Type activityType, int requestCode) => StartActivityForResult(new Intent(this, activityType), requestCode);
         public void SetResult(Result resultCode) { ResultCode = resultCode; ResultData = null; }
         public void SetResult(Result resultCode, Intent data) { ResultCode = resultCode; ResultData = data; }
         public virtual void Finish() => Device.Finish(this);
@@ -113,10 +111,9 @@ namespace Android.App
         public virtual StartCommandResult OnStartCommand(Intent intent, StartCommandFlags flags, int startId) => StartCommandResult.Sticky;
         public virtual void OnDestroy() { }
         public virtual bool OnUnbind(Intent intent) => false;
-        public void StopSelf() => Device.StopService(this);
     }
 
-    public class Dialog : Java.Lang.Object, IDialogInterface
+    public class Dialog : Java.Lang.Object
     {
         internal readonly Context Owner;
         FrameLayout decor;
@@ -132,7 +129,6 @@ namespace Android.App
         public void SetContentView(int layoutResID) => SetContentView(new LayoutInflater(Owner).Inflate(layoutResID, null));
         public void SetContentView(View view) { Decor.RemoveAllViews(); Decor.AddView(view); }
         public View FindViewById(int id) => Decor.FindViewById(id);
-        public T FindViewById<T>(int id) where T : View => (T)FindViewById(id);
         public void SetCanceledOnTouchOutside(bool cancel) { }
         public virtual void SetTitle(string title) => Title = title;
         internal string Title;
@@ -180,7 +176,6 @@ namespace Android.App
             public Builder SetMessage(string message) { dialog.SetMessage(message); return this; }
             public Builder SetPositiveButton(string text, EventHandler<DialogClickEventArgs> handler) { dialog.SetButton(-1, text, handler); return this; }
             public Builder SetNegativeButton(string text, EventHandler<DialogClickEventArgs> handler) { dialog.SetButton(-2, text, handler); return this; }
-            public Builder SetNeutralButton(string text, EventHandler<DialogClickEventArgs> handler) { dialog.SetButton(-3, text, handler); return this; }
             public AlertDialog Create() => dialog;
             public AlertDialog Show() { dialog.Show(); return dialog; }
         }
@@ -211,10 +206,9 @@ namespace Android.App
 
     public class Notification : Java.Lang.Object
     {
-        public Notification(int icon, string tickerText) { Icon = icon; TickerText = tickerText; When = DateTimeOffset.UtcNow.ToUnixTimeMilliseconds(); }
+        public Notification(int icon, string tickerText) { Icon = icon; TickerText = tickerText; }
         public int Icon { get; set; }
         public string TickerText { get; set; }
-        public long When { get; set; }
         public Android.Net.Uri Sound { get; set; }
         public long[] Vibrate { get; set; }
         public int LedARGB { get; set; }
@@ -245,11 +239,6 @@ namespace Android.App
                 else Device.Notifications.Add(notification);
                 Ids[notification] = id;
             }
-        }
-        public void Cancel(int id)
-        {
-            lock (Device.Notifications)
-                Device.Notifications.RemoveAll(n => Ids.TryGetValue(n, out var i) && i == id && Ids.Remove(n));
         }
     }
 

@@ -17,8 +17,7 @@ namespace Android.Content
 
     public abstract class Context : Java.Lang.Object
     {
-        public const string NotificationService = "notification", DownloadService = "download",
-            InputMethodService = "input_method", LayoutInflaterService = "layout_inflater";
+        public const string NotificationService = "notification", DownloadService = "download", LayoutInflaterService = "layout_inflater";
         public virtual Resources Resources => Resources.System;
         public virtual PackageManager PackageManager => PackageManager.Instance;
         public virtual string PackageName => Device.Manifest.PackageName;
@@ -29,11 +28,9 @@ namespace Android.Content
         public virtual void StartActivity(Intent intent) => Device.StartActivity(this, intent, -1);
         public void StartActivity(Type type) => StartActivity(new Intent(this, type));
         public virtual ComponentName StartService(Intent service) => Device.StartService(service);
-        public virtual bool StopService(Intent service) => Device.StopService(service);
         public virtual bool BindService(Intent service, IServiceConnection conn, Bind flags) => Device.BindService(service, conn);
         public virtual void UnbindService(IServiceConnection conn) { }
         public virtual Intent RegisterReceiver(BroadcastReceiver receiver, IntentFilter filter) { Device.Receivers.Add(Tuple.Create(receiver, filter, this)); return null; }
-        public virtual void UnregisterReceiver(BroadcastReceiver receiver) => Device.Receivers.RemoveAll(r => r.Item1 == receiver);
         public virtual ISharedPreferences GetSharedPreferences(string name, FileCreationMode mode) => SharedPreferences.Open(name);
     }
 
@@ -52,8 +49,6 @@ namespace Android.Content
         void OnServiceDisconnected(ComponentName name);
     }
 
-    public interface IDialogInterface { void Dismiss(); void Cancel(); }
-
     public class DialogClickEventArgs : EventArgs
     {
         public DialogClickEventArgs(int which) { Which = which; }
@@ -70,13 +65,12 @@ namespace Android.Content
         public Intent(string action) { Action = action; }
         public Intent(string action, Android.Net.Uri uri) { Action = action; Data = uri; }
         public Intent(Context context, Type type) { SetClass(context, type); }
-        public Intent(Intent o) { Action = o.Action; Data = o.Data; Type = o.Type; Component = o.Component; ComponentType = o.ComponentType; Bundle = new Bundle(o.Bundle); }
+        internal Intent(Intent o) { Action = o.Action; Data = o.Data; Type = o.Type; Component = o.Component; ComponentType = o.ComponentType; Bundle = new Bundle(o.Bundle); }
         public string Action { get; set; }
         public Android.Net.Uri Data { get; set; }
         public string Type { get; set; }
         public ComponentName Component { get; set; }
         internal Type ComponentType;
-        public Bundle Extras => Bundle.Map.Count == 0 ? null : new Bundle(Bundle);
         public Intent SetAction(string action) { Action = action; return this; }
         public Intent SetData(Android.Net.Uri data) { Data = data; Type = null; return this; }
         public Intent SetType(string type) { Type = type; Data = null; return this; }
@@ -121,19 +115,13 @@ namespace Android.Content
     {
         ISharedPreferencesEditor PutString(string key, string value);
         ISharedPreferencesEditor PutInt(string key, int value);
-        ISharedPreferencesEditor PutBoolean(string key, bool value);
-        ISharedPreferencesEditor Remove(string key);
-        ISharedPreferencesEditor Clear();
         bool Commit();
-        void Apply();
     }
 
     public interface ISharedPreferences
     {
         string GetString(string key, string defValue);
         int GetInt(string key, int defValue);
-        bool GetBoolean(string key, bool defValue);
-        bool Contains(string key);
         ISharedPreferencesEditor Edit();
     }
 
@@ -162,12 +150,7 @@ namespace Android.Content
             foreach (var e in XElement.Load(FilePath).Elements())
             {
                 string key = (string)e.Attribute("name");
-                switch (e.Name.LocalName)
-                {
-                    case "int": values[key] = (int)e.Attribute("value"); break;
-                    case "boolean": values[key] = (bool)e.Attribute("value"); break;
-                    default: values[key] = e.Value; break;
-                }
+                if (e.Name.LocalName == "int") values[key] = (int)e.Attribute("value"); else values[key] = e.Value;
             }
         }
         void Save()
@@ -177,41 +160,32 @@ namespace Android.Content
             lock (values)
                 foreach (var kv in values)
                     map.Add(kv.Value is string s ? new XElement("string", new XAttribute("name", kv.Key), s)
-                        : new XElement(kv.Value is bool ? "boolean" : "int", new XAttribute("name", kv.Key),
-                            new XAttribute("value", kv.Value is bool b ? (b ? "true" : "false") : kv.Value.ToString())));
+                        : new XElement("int", new XAttribute("name", kv.Key), new XAttribute("value", kv.Value)));
             map.Save(FilePath);
         }
         T Get<T>(string key, T def) { lock (values) return values.TryGetValue(key, out var v) ? (T)v : def; }
         public string GetString(string key, string defValue) => Get(key, defValue);
         public int GetInt(string key, int defValue) => Get(key, defValue);
-        public bool GetBoolean(string key, bool defValue) => Get(key, defValue);
-        public bool Contains(string key) { lock (values) return values.ContainsKey(key); }
         public ISharedPreferencesEditor Edit() => new Editor(this);
 
         class Editor : ISharedPreferencesEditor
         {
             readonly SharedPreferences sp;
             readonly Dictionary<string, object> changes = new Dictionary<string, object>();
-            bool clear;
             internal Editor(SharedPreferences sp) { this.sp = sp; }
             ISharedPreferencesEditor Put(string key, object value) { changes[key] = value; return this; }
             public ISharedPreferencesEditor PutString(string key, string value) => Put(key, value);
             public ISharedPreferencesEditor PutInt(string key, int value) => Put(key, value);
-            public ISharedPreferencesEditor PutBoolean(string key, bool value) => Put(key, value);
-            public ISharedPreferencesEditor Remove(string key) => Put(key, null);
-            public ISharedPreferencesEditor Clear() { clear = true; return this; }
             public bool Commit()
             {
                 lock (sp.values)
                 {
-                    if (clear) sp.values.Clear();
                     foreach (var kv in changes)
                         if (kv.Value == null) sp.values.Remove(kv.Key); else sp.values[kv.Key] = kv.Value;
                 }
                 sp.Save();
                 return true;
             }
-            public void Apply() => Commit();
         }
     }
 
@@ -225,8 +199,7 @@ namespace Android.Content
 namespace Android.Content.PM
 {
     public enum LaunchMode { Multiple = 0, SingleTop = 1, SingleTask = 2, SingleInstance = 3 }
-    public enum ScreenOrientation { Unspecified = -1, Landscape = 0, Portrait = 1 }
-    [Flags] public enum PackageInfoFlags { Activities = 1, MetaData = 128, UninstalledPackages = 8192, MatchDefaultOnly = 65536 }
+    [Flags] public enum PackageInfoFlags { MetaData = 128, UninstalledPackages = 8192, MatchDefaultOnly = 65536 }
 
     public class PackageItemInfo : Java.Lang.Object
     {

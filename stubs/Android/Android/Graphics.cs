@@ -11,7 +11,6 @@ namespace Android.Graphics
         public Color(int argb) { this.argb = argb; }
         public static Color Transparent => new Color(0);
         public static Color Green => new Color(unchecked((int)0xFF00FF00));
-        public int ToArgb() => argb;
         public static explicit operator int(Color c) => c.argb;
     }
 

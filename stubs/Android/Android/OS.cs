@@ -13,44 +13,24 @@ namespace Android.OS
         public void PutAll(Bundle b) { foreach (var kv in b.Map) Map[kv.Key] = kv.Value; }
         public void PutInt(string key, int value) => Map[key] = value;
         public void PutString(string key, string value) => Map[key] = value;
-        public bool ContainsKey(string key) => Map.ContainsKey(key);
-        public ICollection<string> KeySet() => Map.Keys;
         internal T Get<T>(string key, T def) => Map.TryGetValue(key, out var v) && v is T t ? t : def;
-        public int GetInt(string key, int def = 0) => Get(key, def);
         public string GetString(string key) => Get<string>(key, null);
-        public object Get(string key) => Map.TryGetValue(key, out var v) ? v : null;
     }
 
     public interface IParcelable { }
     public interface IBinder { }
-    public class Binder : Java.Lang.Object, IBinder { }
 
     public class Message : Java.Lang.Object
     {
         public int What { get; set; }
-        public int Arg1 { get; set; }
-        public int Arg2 { get; set; }
         public Java.Lang.Object Obj { get; set; }
-        public Handler Target { get; set; }
     }
 
-    public class Looper : Java.Lang.Object
-    {
-        public static Looper MainLooper { get; } = new Looper();
-    }
-
-    /// <summary>A handler of the main thread: its messages and actions run on the device's queue.</summary>
+    /// <summary>A handler of the main thread: its messages are handled on the device's queue.</summary>
     public class Handler : Java.Lang.Object
     {
-        public Handler() { }
-        public Handler(Looper looper) { }
         public virtual void HandleMessage(Message msg) { }
-        public virtual void DispatchMessage(Message msg) => HandleMessage(msg);
-        public bool SendMessage(Message msg) => SendMessageDelayed(msg, 0);
-        public bool SendMessageDelayed(Message msg, long delayMillis) { msg.Target = this; Device.Post(() => DispatchMessage(msg), delayMillis); return true; }
-        public bool SendEmptyMessage(int what) => SendMessage(new Message { What = what });
-        public bool Post(Action action) => PostDelayed(action, 0);
-        public bool PostDelayed(Action action, long delayMillis) { Device.Post(action, delayMillis); return true; }
+        public bool SendMessage(Message msg) { Device.Post(() => HandleMessage(msg)); return true; }
     }
 
     /// <summary>Ticks every interval and finishes after the whole time, on the main thread, in real time.</summary>
@@ -58,27 +38,23 @@ namespace Android.OS
     {
         readonly long future, interval;
         DateTime stopAt;
-        int generation;
         protected CountDownTimer(long millisInFuture, long countDownInterval) { future = millisInFuture; interval = countDownInterval; }
         public abstract void OnTick(long millisUntilFinished);
         public abstract void OnFinish();
         public CountDownTimer Start()
         {
-            int gen = ++generation;
             if (future <= 0) { OnFinish(); return this; }
             stopAt = DateTime.UtcNow.AddMilliseconds(future);
-            Device.Post(() => Step(gen), 0);
+            Device.Post(Step, 0);
             return this;
         }
-        public void Cancel() => generation++;
-        void Step(int gen)
+        void Step()
         {
-            if (gen != generation) return;
             long left = (long)(stopAt - DateTime.UtcNow).TotalMilliseconds;
             if (left <= 0) { OnFinish(); return; }
-            if (left < interval) { Device.Post(() => Step(gen), left); return; }
+            if (left < interval) { Device.Post(Step, left); return; }
             OnTick(left);
-            if (gen == generation) Device.Post(() => Step(gen), interval);
+            Device.Post(Step, interval);
         }
     }
 
@@ -95,6 +71,4 @@ namespace Android.OS
         public static string DirectoryPictures = "Pictures";
         public static Java.IO.File GetExternalStoragePublicDirectory(string type) => new Java.IO.File(ExternalStorageDirectory, type);
     }
-
-    public enum BuildVersionCodes { Base = 1 }
 }

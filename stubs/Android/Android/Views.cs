@@ -17,9 +17,8 @@ namespace Android.Views
 
     public class KeyEvent : Java.Lang.Object
     {
-        public KeyEvent(KeyEventActions action, Keycode code) { Action = action; KeyCode = code; }
+        public KeyEvent(KeyEventActions action, Keycode code) { Action = action; }
         public KeyEventActions Action { get; }
-        public Keycode KeyCode { get; }
     }
 
     public class View : Java.Lang.Object
@@ -32,11 +31,10 @@ namespace Android.Views
         public virtual bool Enabled { get; set; } = true;
         public Java.Lang.Object Tag { get; set; }
         public bool Selected { get; set; }
-        public Drawable Background { get; private set; }
+        Drawable background;
         public bool VerticalScrollBarEnabled { get; set; } = true;
         public IViewParent Parent { get; internal set; }
         public event EventHandler Click;
-        public event EventHandler<LongClickEventArgs> LongClick;
 
         /// <summary>Shown: this view and every parent visible, up to a screen or dialog.</summary>
         public bool IsShown
@@ -60,25 +58,13 @@ namespace Android.Views
             Click(this, EventArgs.Empty);
             return true;
         }
-        public bool PerformLongClick()
-        {
-            var e = new LongClickEventArgs(true);
-            LongClick?.Invoke(this, e);
-            return LongClick != null && e.Handled;
-        }
-        public void SetBackgroundDrawable(Drawable d) => Background = d;
-        public void SetBackgroundResource(int resid) => Background = resid == 0 ? null : Device.Drawable(resid);
+        public void SetBackgroundDrawable(Drawable d) => background = d;
+        public void SetBackgroundResource(int resid) => background = resid == 0 ? null : Device.Drawable(resid);
 
         public View FindViewById(int id) => id == NoId ? null : Find(id);
         public T FindViewById<T>(int id) where T : View => (T)FindViewById(id);
         internal virtual View Find(int id) => Id == id ? this : null;
         internal virtual IEnumerable<View> Children => Enumerable.Empty<View>();
-
-        public class LongClickEventArgs : EventArgs
-        {
-            public LongClickEventArgs(bool handled) { Handled = handled; }
-            public bool Handled { get; set; }
-        }
     }
 
     public interface IViewParent { }
@@ -97,7 +83,6 @@ namespace Android.Views
             child.Parent = this;
             if (index < 0) Views.Add(child); else Views.Insert(index, child);
         }
-        public void RemoveView(View child) { if (Views.Remove(child)) child.Parent = null; }
         public virtual void RemoveAllViews() { foreach (var v in Views) v.Parent = null; Views.Clear(); }
         internal override View Find(int id) => base.Find(id) ?? Children.Select(c => c.Find(id)).FirstOrDefault(v => v != null);
         internal override IEnumerable<View> Children => Views;
@@ -148,11 +133,7 @@ namespace Android.Views
                 case "gone": view.Visibility = ViewStates.Gone; break;
             }
             if ((string)e.Attribute(A + "enabled") == "false") view.Enabled = false;
-            if (view is TextView t)
-            {
-                if (e.Attribute(A + "text") != null) t.Text = (string)e.Attribute(A + "text");
-                if (e.Attribute(A + "hint") != null) t.Hint = (string)e.Attribute(A + "hint");
-            }
+            if (view is TextView t && e.Attribute(A + "text") != null) t.Text = (string)e.Attribute(A + "text");
             if (view is CompoundButton c && (string)e.Attribute(A + "checked") == "true") c.Checked = true;
             if (view is ViewGroup g)
                 foreach (var child in e.Elements()) g.AddView(Build(child));

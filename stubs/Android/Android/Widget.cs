@@ -33,12 +33,10 @@ namespace Android.Widget
             get => text;
             set
             {
-                var before = text.Length;
                 text = value ?? "";
-                TextChanged?.Invoke(this, new TextChangedEventArgs(text, 0, before, text.Length));
+                TextChanged?.Invoke(this, new TextChangedEventArgs(text));
             }
         }
-        public string Hint { get; set; }
     }
 
     public class EditText : TextView { public EditText(Context context) : base(context) { } }
@@ -49,7 +47,6 @@ namespace Android.Widget
     {
         bool isChecked;
         protected CompoundButton(Context context) : base(context) { }
-        public event EventHandler<CheckedChangeEventArgs> CheckedChange;
         public bool Checked
         {
             get => isChecked;
@@ -57,19 +54,12 @@ namespace Android.Widget
             {
                 if (isChecked == value) return;
                 isChecked = value;
-                CheckedChange?.Invoke(this, new CheckedChangeEventArgs(value));
                 if (value && Parent is RadioGroup g) g.Checked(this);
             }
         }
-        public virtual void Toggle() => Checked = !Checked;
+        internal virtual void Toggle() => Checked = !Checked;
         /// <summary>A click toggles the button, then runs its click listener.</summary>
         public override bool PerformClick() { Toggle(); return base.PerformClick(); }
-
-        public class CheckedChangeEventArgs : EventArgs
-        {
-            public CheckedChangeEventArgs(bool isChecked) { IsChecked = isChecked; }
-            public bool IsChecked { get; }
-        }
     }
 
     public class CheckBox : CompoundButton { public CheckBox(Context context) : base(context) { } }
@@ -78,15 +68,13 @@ namespace Android.Widget
     {
         public RadioButton(Context context) : base(context) { }
         /// <summary>A checked radio button stays checked when tapped.</summary>
-        public override void Toggle() { if (!Checked) Checked = true; }
+        internal override void Toggle() { if (!Checked) Checked = true; }
     }
 
     public class ImageView : View
     {
         public ImageView(Context context) : base(context) { }
         public Drawable Drawable { get; private set; }
-        public void SetImageDrawable(Drawable drawable) => Drawable = drawable;
-        public void SetImageResource(int resId) => Drawable = Device.Drawable(resId);
         /// <summary>Loads the image the uri names (a file); an unreadable one leaves no image.</summary>
         public void SetImageURI(Android.Net.Uri uri)
         {
@@ -110,20 +98,13 @@ namespace Android.Widget
     public class RelativeLayout : ViewGroup { public RelativeLayout(Context context) : base(context) { } }
     public class ScrollView : FrameLayout { public ScrollView(Context context) : base(context) { } }
 
+    /// <summary>Keeps one of its radio buttons checked.</summary>
     public class RadioGroup : LinearLayout
     {
         public RadioGroup(Context context) : base(context) { }
-        public event EventHandler<CheckedChangeEventArgs> CheckedChange;
-        public int CheckedRadioButtonId => Views.OfType<RadioButton>().FirstOrDefault(r => r.Checked)?.Id ?? NoId;
         internal void Checked(CompoundButton button)
         {
             foreach (var other in Views.OfType<RadioButton>()) if (other != button) other.Checked = false;
-            CheckedChange?.Invoke(this, new CheckedChangeEventArgs(button.Id));
-        }
-        public class CheckedChangeEventArgs : EventArgs
-        {
-            public CheckedChangeEventArgs(int checkedId) { CheckedId = checkedId; }
-            public int CheckedId { get; }
         }
     }
 
@@ -155,7 +136,7 @@ namespace Android.Widget
         View GetView(int position, View convertView, ViewGroup parent);
     }
     public interface IListAdapter : IAdapter { }
-    public interface ISpinnerAdapter : IAdapter { View GetDropDownView(int position, View convertView, ViewGroup parent); }
+    public interface ISpinnerAdapter : IAdapter { }
 
     public abstract class BaseAdapter : Java.Lang.Object, IListAdapter, ISpinnerAdapter
     {
@@ -164,7 +145,6 @@ namespace Android.Widget
         public abstract Java.Lang.Object GetItem(int position);
         public abstract long GetItemId(int position);
         public abstract View GetView(int position, View convertView, ViewGroup parent);
-        public virtual View GetDropDownView(int position, View convertView, ViewGroup parent) => GetView(position, convertView, parent);
         public void NotifyDataSetChanged() => Changed?.Invoke();
     }
 
@@ -180,19 +160,17 @@ namespace Android.Widget
         readonly Context context;
         readonly int resource;
         readonly List<T> items;
-        int dropDownResource;
-        public ArrayAdapter(Context context, int textViewResourceId, IList<T> objects) { this.context = context; resource = dropDownResource = textViewResourceId; items = objects.ToList(); }
+        public ArrayAdapter(Context context, int textViewResourceId, IList<T> objects) { this.context = context; resource = textViewResourceId; items = objects.ToList(); }
         public ArrayAdapter(Context context, int textViewResourceId, T[] objects) : this(context, textViewResourceId, (IList<T>)objects) { }
-        public void SetDropDownViewResource(int resource) => dropDownResource = resource;
+        /// <summary>The rows of the opened drop-down list (the device never opens it).</summary>
+        public void SetDropDownViewResource(int resource) { }
         public override int Count => items.Count;
         public override T this[int position] => items[position];
         public new T GetItem(int position) => items[position];
         public override long GetItemId(int position) => position;
-        public override View GetView(int position, View convertView, ViewGroup parent) => Row(resource, position, convertView, parent);
-        public override View GetDropDownView(int position, View convertView, ViewGroup parent) => Row(dropDownResource, position, convertView, parent);
-        View Row(int res, int position, View convertView, ViewGroup parent)
+        public override View GetView(int position, View convertView, ViewGroup parent)
         {
-            var view = convertView ?? LayoutInflater.From(context).Inflate(res, parent, false);
+            var view = convertView ?? LayoutInflater.From(context).Inflate(resource, parent, false);
             var text = view as TextView ?? throw new InvalidOperationException("ArrayAdapter requires the resource ID to be a TextView");
             text.Text = items[position]?.ToString();
             return view;
@@ -289,7 +267,6 @@ namespace Android.Widget
             get => base.Adapter;
             set { base.Adapter = value; selected = reported = -1; Device.Later(Select); }
         }
-        public int SelectedItemPosition => selected;
         public Java.Lang.Object SelectedItem => selected < 0 ? null : Adapter.GetItem(selected);
         public void SetSelection(int position)
         {

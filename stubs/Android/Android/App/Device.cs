@@ -49,8 +49,6 @@ namespace Android.App
         public static List<Intent> SentIntents { get; } = new List<Intent>();
         public static List<Service> Services { get; } = new List<Service>();
         public static DeviceLocation Location { get; set; }
-        /// <summary>Bound services of other apps on the device, by intent action (e.g. the Alipay pay service).</summary>
-        public static Dictionary<string, Func<IBinder>> RemoteServices { get; } = new Dictionary<string, Func<IBinder>>();
         internal static readonly List<Tuple<BroadcastReceiver, IntentFilter, Context>> Receivers = new List<Tuple<BroadcastReceiver, IntentFilter, Context>>();
         static NotificationManager notificationManager;
         static DownloadManager downloadManager;
@@ -288,18 +286,11 @@ namespace Android.App
         }
         static int startIds;
 
-        internal static bool StopService(Intent intent) => StopService(Services.FirstOrDefault(s => s.GetType() == intent.ComponentType));
-        internal static bool StopService(Service service)
-        {
-            if (service == null || !Services.Remove(service)) return false;
-            service.OnDestroy();
-            return true;
-        }
-
+        /// <summary>Binds the one service of another app the device holds: the Alipay app's pay service.</summary>
         internal static bool BindService(Intent intent, IServiceConnection conn)
         {
-            if (intent.Action == null || !RemoteServices.TryGetValue(intent.Action, out var binder)) return false;
-            Post(() => conn.OnServiceConnected(new ComponentName(PackageManager.Alipay, intent.Action), binder()));
+            if (intent.Action != Com.Alipay.Android.App.AlixPayService.Action) return false;
+            Post(() => conn.OnServiceConnected(new ComponentName(PackageManager.Alipay, intent.Action), Com.Alipay.Android.App.AlixPayService.Binder));
             return true;
         }
 

@@ -66,7 +66,8 @@ namespace Com.Baidu.Location
         {
             if (!IsStarted || r != run) return;
             Deliver();
-            if (LocOption.ScanSpan >= 1000) Locate(r, LocOption.ScanSpan);
+            // A listener that stops the client ends the scan: no further fix is scheduled.
+            if (LocOption.ScanSpan >= 1000 && IsStarted && r == run) Locate(r, LocOption.ScanSpan);
         }, delay);
 
         // No fix while the device has no location.

@@ -80,7 +80,7 @@ static class Program
         if (map != null)
         {
             for (int i = 0; i < map.Markers.Count; i++)
-                Console.WriteLine("  marker " + i + ": " + map.Markers[i].Title + " @ " + map.Markers[i].Position?.Latitude + "," + map.Markers[i].Position?.Longitude);
+                Console.WriteLine("  marker " + i + ": " + map.Markers[i].Title + " (z " + map.Markers[i].ZIndex + ", " + Drawable(map.Markers[i].Icon?.ResourceId) + ") @ " + map.Markers[i].Position?.Latitude + "," + map.Markers[i].Position?.Longitude);
             if (map.ShownInfoWindow != null) { Console.WriteLine("  info window:"); Views(map.ShownInfoWindow.View, "    "); }
         }
         foreach (var d in Device.Dialogs.Where(d => d.IsShowing && (d.Context == top || !(d.Context is Activity))).ToList())
@@ -95,6 +95,9 @@ static class Program
                 Console.WriteLine("  (notification " + i + ") " + Device.Notifications[i].Extras.GetString("android.title") + ": " + Device.Notifications[i].Extras.GetString("android.text"));
         lock (Device.SentIntents) { foreach (var i in Device.SentIntents.Skip(intents)) Console.WriteLine("  (intent sent) " + i); intents = Device.SentIntents.Count; }
     }
+
+    static string Drawable(int? id) =>
+        typeof(Park.Droid.Resource.Drawable).GetFields().FirstOrDefault(f => f.FieldType == typeof(int) && (int)f.GetValue(null) == id)?.Name;
 
     static string Caption(Activity a)
     {

@@ -10,7 +10,8 @@ namespace Park.Droid.Tests
 {
     /// <summary>
     /// Base of the job tests: hosts the web service stand-in (seed.json) in-process on a free loopback
-    /// port, points the app at it, and starts each test on a device with no stored data.
+    /// port, points the app at it, and starts each test on a device with no stored data (kept apart
+    /// from the Phone's).
     /// </summary>
     public abstract class AppTest : IDisposable
     {
@@ -26,6 +27,7 @@ namespace Park.Droid.Tests
             Server = ParkServer.Host.Start(port, Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "seed.json"));
             Environment.SetEnvironmentVariable("PARK_SERVICE_URL", Server.Url);
             Ws = new ParkWebService.ParkWebService();
+            Device.DataDir = Path.Combine(Path.GetTempPath(), "park-tests");
             Device.Reset();
             Device.ClearData();
         }

@@ -248,7 +248,7 @@ namespace Park.Droid
 			Android.Util.Log.Debug("ddddddd", "oid" + orderid);
 		}
 
-		public void handleMessage(Android.OS.Message msg)
+		public override void HandleMessage(Android.OS.Message msg)
 		{
 			string strRet = (string)msg.Obj;
 			Log.Debug("ddddddd", "callback from:" + strRet);

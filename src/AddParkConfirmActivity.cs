@@ -132,7 +132,7 @@ namespace Park.Droid
 			                  (decimal)Intent.GetDoubleExtra ("Longitude", 0),
 			                  Intent.GetStringExtra ("Date"), Intent.GetStringExtra ("Parking"),
 			                  Convert.ToDecimal (Intent.GetStringExtra ("Price")),
-			                  Convert.ToDecimal (Intent.GetStringExtra ("Hour")),
+			                  Convert.ToDecimal (Intent.GetIntExtra ("Hour", 0)),
 			                  txtContacts.Text, AddDay,
 			                  Intent.GetStringExtra ("province"),
 			                  Intent.GetStringExtra("city"),Intent.GetStringExtra("area"),"车主",0);

@@ -24,7 +24,7 @@ namespace Park.Droid.Tests
         }
 
         int Order(int parkid, int buyer, int carid = 0) =>
-            int.Parse(Ws.AddOrderByPark(parkid, buyer, "1380000000" + buyer % 10, "23:59", carid, "京B1", "李先生"));
+            int.Parse(Ws.AddOrderByPark(parkid, buyer, "13800000002", "23:59", carid, "京B1", "李先生"));
 
         void Pay(int orderid, int buyer)
         {
@@ -187,6 +187,108 @@ namespace Park.Droid.Tests
             Device.Button("订单列表");
             Top<HistoryOrderActivity>();
             Assert.Equal(1, Rows().Count);
+        }
+
+        [Fact]
+        public void SpotDetails_CancelAnOpenSpot_RefusedOnceClaimed()
+        {
+            int buyer = User("13800000002");
+            Assert.Equal("success", Ws.AddCar(Me, "13900000000", "大众", "白色", "京N12345", 0, "张三", null));
+            int car = (int)JArray.Parse(Ws.GetCarListStr(Me))[0]["Id"];
+            Assert.Equal("success", Ws.AddPark1(Me, "13900000000", car, "京N12345", 12.9m, "王府井大街1号", 39.915m, 116.404m,
+                "09:00", "B2层", 5, 1, "张先生", 1, "北京市", "北京市", "东城区", "车主", 0));
+            int open = (int)JArray.Parse(Ws.GetParkingParkList(Me))[0]["Id"], claimed = Spot(Me, 7);
+            Order(claimed, buyer);
+            SignIn("13900000000");
+            MySpots();
+
+            Device.Item(View.NoId, 1);
+            Device.Button("车位详情");
+            Top<ParkInfoActivity>();
+            Assert.Equal(DateTime.Today.AddDays(1).ToString("yyyy-MM-dd") + " 09:00", Text(Resource.Id.txtinfo_date));
+            Assert.Equal("王府井大街1号", Text(Resource.Id.txtpark_address));
+            Assert.Equal("B2层", Text(Resource.Id.txtpark_parking));
+            Assert.Equal("12分", Text(Resource.Id.txtpark_transfer_price));
+            Assert.Equal("5元/小时", Text(Resource.Id.txtpark_price));
+            Assert.Equal("京N12345", Text(Resource.Id.txtpark_plate));
+            Assert.Equal("大众", Text(Resource.Id.txtpark_brand));
+            Device.Tap(Resource.Id.btncanel);
+            Assert.Equal("您确定取消订单车位？", Device.DialogMessage(Dialog()));
+            Device.Button("确定");
+            Assert.Equal("车位取消成功！", Device.Toasts.Last());
+            Assert.Equal("4", (string)JObject.Parse(Ws.GetParkInfo(open))["state"]);
+
+            Device.Back();
+            Device.Item(View.NoId, 0);
+            Device.Button("车位详情");
+            Device.Tap(Resource.Id.btncanel);
+            Device.Button("确定");
+            Assert.Equal("车位已经被认领，不能取消车位！", Device.Toasts.Last());
+            Assert.Equal("车位已经被认领，是否查看订单信息？", Device.DialogMessage(Dialog()));
+            Assert.Equal("1", (string)JObject.Parse(Ws.GetParkInfo(claimed))["state"]);
+        }
+
+        [Fact]
+        public void SpotOrders_TheSellerSeesTheBuyer_AndCancels()
+        {
+            int buyer = User("13800000002");
+            Assert.Equal("success", Ws.AddCar(buyer, "13800000002", "本田", "黑色", "京B1", 0, "李四", null));
+            int car = (int)JArray.Parse(Ws.GetCarListStr(buyer))[0]["Id"];
+            int spot = Spot(Me, 7), order = Order(spot, buyer, car);
+            SignIn("13900000000");
+            MySpots();
+            Device.Item(View.NoId, 0);
+            Device.Button("订单列表");
+            Top<HistoryOrderActivity>();
+            Assert.Equal("新增加", Row(0, Resource.Id.tvState));
+            Assert.Equal("王府井大街7号", Row(0, Resource.Id.tvAddress));
+            Device.Item(View.NoId, 0);
+
+            Top<OrderDetail_ParkA_ctivity>();
+            Assert.Equal("李先生", Text(Resource.Id.txt_od_maiPerson));
+            Assert.Equal("138****0002", Text(Resource.Id.txt_od_maiPhone));
+            Assert.Equal("黑色     本田    京B1", Text(Resource.Id.txt_od_maicar));
+            Pay(order, buyer);
+            Device.Back();
+            Device.Item(View.NoId, 0);
+            Assert.Equal("13800000002", Text(Resource.Id.txt_od_maiPhone));
+            Assert.Equal("已支付", Text(Resource.Id.txt_od_paystate));
+            Device.Tap(Resource.Id.btn_od_cancel);
+            Assert.Equal("订单取消成功！", Device.Toasts.Last());
+            Assert.Equal("已取消", Text(Resource.Id.txt_od_state));
+            Assert.Equal(4, (int)JObject.Parse(Ws.GetOrderByID(order))["state"]);
+            Assert.Equal("4", (string)JObject.Parse(Ws.GetParkInfo(spot))["state"]);
+        }
+
+        [Fact]
+        public void SellerOrderDetail_OpenedFromAMessage_MarksItRead()
+        {
+            int buyer = User("13800000002");
+            int order = Order(Spot(Me, 7), buyer);
+            var message = JArray.Parse(Ws.GetMessageListByUID(Me)).Single();
+            Assert.Equal("未读", (string)message["state"]);
+            SignIn("13900000000");
+            Assert.Single(Device.Notifications);
+            Device.Notify(0);
+            Top<OrderDetail_ParkA_ctivity>();
+            Assert.Equal("李先生", Text(Resource.Id.txt_od_maiPerson));
+            Assert.Equal("已读", (string)JArray.Parse(Ws.GetMessageListByUID(Me)).Single()["state"]);
+        }
+
+        [Fact]
+        public void HistorySpots_ListTheFinishedAndCancelled()
+        {
+            int buyer = User("13800000002");
+            Spot(Me, 1);                                // open: not history
+            Order(Spot(Me, 2), buyer);                  // claimed: not history
+            int finished = Order(Spot(Me, 3), buyer);
+            Pay(finished, buyer);
+            Ws.FinisOrder(finished);
+            Ws.CanelPark(Spot(Me, 4));
+            SignIn("13900000000");
+            Device.Start("FailureParkActivity");
+            Top<FailureParkActivity>();
+            Assert.Equal(2, Rows().Count);
         }
     }
 }

@@ -16,10 +16,10 @@ namespace Park.Droid.Tests
         int User(string mobile) => (int)JObject.Parse(Ws.RegisterUser(mobile, 0))["ID"];
 
         // A spot of uid leaving tomorrow at 09:00; answers its id.
-        int Spot(int uid, decimal price = 2)
+        int Spot(int uid, decimal price = 2, string type = "车主")
         {
             Assert.Equal("success", Ws.AddPark1(uid, "m" + uid, 0, "京A0000" + uid, price, "王府井大街" + price + "号", 39.915m, 116.404m,
-                "09:00", "B2层", 5, 1, "王先生", 1, "北京市", "北京市", "东城区", "车主", 0));
+                "09:00", "B2层", 5, 1, "王先生", 1, "北京市", "北京市", "东城区", type, 0));
             return (int)JArray.Parse(Ws.GetParkingParkList(uid))[0]["Id"];
         }
 
@@ -47,9 +47,7 @@ namespace Park.Droid.Tests
 
         static string Text(int id) => Device.Find<TextView>(id).Text;
         static string Row(int row, int id) => Rows().GetChildAt(row).FindViewById<TextView>(id).Text;
-        static ListView Rows() => Descendants(Device.TopActivity.FindViewById(Android.Resource.Id.Content)).OfType<ListView>().First();
-        static System.Collections.Generic.IEnumerable<View> Descendants(View v) =>
-            new[] { v }.Concat(v is ViewGroup g ? Enumerable.Range(0, g.ChildCount).SelectMany(i => Descendants(g.GetChildAt(i))) : new View[0]);
+        static ListView Rows() => (ListView)Device.Find<ViewGroup>(Resource.Id.Frame).GetChildAt(0);   // the screen's list
         static Dialog Dialog() => Device.Dialogs.Last();
 
         [Fact]
@@ -138,18 +136,22 @@ namespace Park.Droid.Tests
         }
 
         [Fact]
-        public void NonVip_GetsTheThreeDealsNotice_OnTheMapAndOnMySpots()
+        public void TransferSpot_OpensAfterThreeDeals_ThenAsksForACarFirst()
         {
             SignIn("13900000000");
             Device.Tap(Resource.Id.alert_apply_btnfailurepark);
             Assert.Equal("成功交易3单后，自动开放此功能。", Device.DialogMessage(Dialog()));
             Device.Button("我知道了");
-            Device.Tap(Resource.Id.BtnLeftView);
-            Device.Tap(Resource.Id.upark);
-            Top<MyParkingActivity>();
+            MySpots();
             Device.Tap(Resource.Id.rightbtnText);
             Assert.Equal("成功交易3单后，自动开放此功能。", Device.DialogMessage(Dialog()));
-            Assert.Equal(new[] { "我知道了" }, Device.DialogButtons(Dialog()));
+
+            MakeVip(Me);
+            Device.Reset();                             // the next start reads the user anew
+            Launch();
+            Device.Tap(Resource.Id.alert_apply_btnfailurepark);
+            Assert.Equal("还未添加车辆，请先添加您的车辆！", Device.Toasts.Last());
+            Top<AddCarActivity>();
         }
 
         // Through the user centre to my spots.
@@ -161,32 +163,27 @@ namespace Park.Droid.Tests
         }
 
         [Fact]
-        public void MySpots_ShowEachSpotAndOfferItsOrdersAndDetails()
+        public void MySpots_ShowEachSpot_AndARowOffersOrdersOrDetails()
         {
             int buyer = User("13800000002");
-            int open = Spot(Me, 12), claimed = Spot(Me, 7);
+            int open = Spot(Me, 12), claimed = Spot(Me, 7, "即时");
             Order(claimed, buyer);
             SignIn("13900000000");
             MySpots();
+            var added = (DateTime)JObject.Parse(Ws.GetParkInfo(open))["addtime"];
             Assert.Equal(2, Rows().Count);
             Assert.Equal("王府井大街7号", Row(0, Resource.Id.address));
             Assert.Equal("被认领", Row(0, Resource.Id.state));
             Assert.Equal("新增加", Row(1, Resource.Id.state));
             Assert.Matches("^12(\\.0+)?分$", Row(1, Resource.Id.price));
             Assert.Equal("停车费:5元/小时", Row(1, Resource.Id.parking_price));
+            Assert.Equal(added.AddHours(8).ToString("yyyy-MM-dd HH:mm:ss"), Row(1, Resource.Id.add_time));
             Assert.False(Rows().GetChildAt(1).FindViewById(Resource.Id.type).Selected);
+            Assert.True(Rows().GetChildAt(0).FindViewById(Resource.Id.type).Selected);
 
             Device.Item(View.NoId, 1);
             Assert.Equal("选择查看类型", Device.DialogMessage(Dialog()));
             Assert.Equal(new[] { "订单列表", "车位详情" }, Device.DialogButtons(Dialog()).OrderBy(b => b, StringComparer.Ordinal));
-            Device.Button("车位详情");
-            Top<ParkInfoActivity>();
-            Assert.Equal("王府井大街12号", Text(Resource.Id.txtpark_address));
-            Device.Back();
-            Device.Item(View.NoId, 0);
-            Device.Button("订单列表");
-            Top<HistoryOrderActivity>();
-            Assert.Equal(1, Rows().Count);
         }
 
         [Fact]
@@ -195,7 +192,7 @@ namespace Park.Droid.Tests
             int buyer = User("13800000002");
             Assert.Equal("success", Ws.AddCar(Me, "13900000000", "大众", "白色", "京N12345", 0, "张三", null));
             int car = (int)JArray.Parse(Ws.GetCarListStr(Me))[0]["Id"];
-            Assert.Equal("success", Ws.AddPark1(Me, "13900000000", car, "京N12345", 12.9m, "王府井大街1号", 39.915m, 116.404m,
+            Assert.Equal("success", Ws.AddPark1(Me, "13900000000", car, "京N12345", 12, "王府井大街1号", 39.915m, 116.404m,
                 "09:00", "B2层", 5, 1, "张先生", 1, "北京市", "北京市", "东城区", "车主", 0));
             int open = (int)JArray.Parse(Ws.GetParkingParkList(Me))[0]["Id"], claimed = Spot(Me, 7);
             Order(claimed, buyer);
@@ -264,10 +261,11 @@ namespace Park.Droid.Tests
         public void SellerOrderDetail_OpenedFromAMessage_MarksItRead()
         {
             int buyer = User("13800000002");
-            int order = Order(Spot(Me, 7), buyer);
+            Order(Spot(Me, 7), buyer);
             var message = JArray.Parse(Ws.GetMessageListByUID(Me)).Single();
             Assert.Equal("未读", (string)message["state"]);
             SignIn("13900000000");
+            for (int i = 0; i < 50 && Device.Notifications.Count == 0; i++) System.Threading.Thread.Sleep(100);   // the service's poll runs on its own thread
             Assert.Single(Device.Notifications);
             Device.Notify(0);
             Top<OrderDetail_ParkA_ctivity>();

@@ -11,6 +11,7 @@ using Android.Widget;
 static class Program
 {
     static int toasts, intents;
+    static readonly string Here = Environment.CurrentDirectory; // the app's working directory becomes "/"
 
     static void Main()
     {
@@ -58,7 +59,7 @@ static class Program
             case "time": var t = w[1].Split(':'); Device.Time(int.Parse(t[0]), int.Parse(t[1])); break;
             case "back": Device.Back(); break;
             case "gps": Device.SetLocation(D(w[1]), D(w[2]), w[3], w[4], w[5], Rest(6)); Device.RunUntilIdle(); break;
-            case "photo": Device.Photo(Rest(1)); break;
+            case "photo": Device.Photo(System.IO.Path.Combine(Here, Rest(1))); break;
             case "marker": Device.Marker(int.Parse(w[1])); break;
             case "window": Device.Window(); break;
             case "mapclick": Device.MapClick(D(w[1]), D(w[2])); break;

@@ -137,6 +137,7 @@ namespace Android.App
             SynchronizationContext.SetSynchronizationContext(queue);
             Manifest = ReadManifest(app);
             ReadResourceNames(app);
+            Directory.SetCurrentDirectory("/"); // an Android app's working directory is the root
             var types = app.GetTypes();
             var appType = types.FirstOrDefault(t => t.GetCustomAttribute<ApplicationAttribute>() != null);
             var application = appType == null ? new Application() : (Application)Activator.CreateInstance(appType);

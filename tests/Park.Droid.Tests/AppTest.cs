@@ -4,6 +4,7 @@ using System.Net;
 using System.Net.Sockets;
 using System.Text.RegularExpressions;
 using Android.App;
+using Android.Widget;
 using Xunit;
 
 namespace Park.Droid.Tests
@@ -20,11 +21,7 @@ namespace Park.Droid.Tests
 
         protected AppTest()
         {
-            var l = new TcpListener(IPAddress.Loopback, 0);
-            l.Start();
-            int port = ((IPEndPoint)l.LocalEndpoint).Port;
-            l.Stop();
-            Server = ParkServer.Host.Start(port, Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "seed.json"));
+            Server = ParkServer.Host.Start(FreePort(), Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "seed.json"));
             Environment.SetEnvironmentVariable("PARK_SERVICE_URL", Server.Url);
             Ws = new ParkWebService.ParkWebService();
             Device.DataDir = Path.Combine(Path.GetTempPath(), "park-tests");
@@ -48,13 +45,20 @@ namespace Park.Droid.Tests
         protected static T Top<T>() where T : Activity => Assert.IsType<T>(Device.TopActivity);
 
         /// <summary>
-        /// Signs in through the sign-in screen with the code the server "sends" (read from its console).
+        /// Signs in through the sign-in screen with the code the server "sends".
         /// A new number is left at the gift dialog; a known one on the map screen.
         /// </summary>
         protected static void SignIn(string mobile)
         {
             Launch();
             Top<DoLoginActivity>();
+            Device.Type(Resource.Id.txtcode, SendCode(mobile));
+            Device.Tap(Resource.Id.btnkaishi);
+        }
+
+        /// <summary>Types the mobile, taps the send-code button and answers the code the server "sent" (its console).</summary>
+        protected static string SendCode(string mobile)
+        {
             var sms = new StringWriter();
             var console = Console.Out;
             Console.SetOut(sms);
@@ -64,8 +68,20 @@ namespace Park.Droid.Tests
                 Device.Tap(Resource.Id.btnYZ);
             }
             finally { Console.SetOut(console); }
-            Device.Type(Resource.Id.txtcode, Regex.Match(sms.ToString(), mobile + ": 验证码 (\\d{4})").Groups[1].Value);
-            Device.Tap(Resource.Id.btnkaishi);
+            return Regex.Match(sms.ToString(), mobile + ": 验证码 (\\d{4})").Groups[1].Value;
         }
+
+        protected static int FreePort()
+        {
+            var l = new TcpListener(IPAddress.Loopback, 0);
+            l.Start();
+            int port = ((IPEndPoint)l.LocalEndpoint).Port;
+            l.Stop();
+            return port;
+        }
+
+        protected static string Text(int id) => Device.Find<TextView>(id).Text;
+        /// <summary>The list a screen makes in code and puts in its frame.</summary>
+        protected static ListView Rows() => (ListView)Device.Find<Android.Views.ViewGroup>(Resource.Id.Frame).GetChildAt(0);
     }
 }

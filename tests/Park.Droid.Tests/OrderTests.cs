@@ -45,7 +45,6 @@ namespace Park.Droid.Tests
             Assert.Equal("支付成功！", Ws.Order_Pay(orderid, Buyer, "13900000000", "余额支付", 0, (decimal)Get(orderid)["price"] + 2, ""));
 
         JObject Get(int orderid) => JObject.Parse(Ws.GetOrderByID(orderid));
-        static string Text(int id) => Device.Find<TextView>(id).Text;
         static string Toast() => Device.Toasts.Last();
         static string Dialog() => Device.DialogMessage(Device.Dialogs.Last());
         static void PickTime(DateTime t) { Device.Tap(Resource.Id.lledittime); Device.Time(t.Hour, t.Minute); }

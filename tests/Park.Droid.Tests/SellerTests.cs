@@ -45,9 +45,7 @@ namespace Park.Droid.Tests
             Assert.Equal("2", (string)JObject.Parse(Ws.GetUserInfoByID(uid))["usertype"]);
         }
 
-        static string Text(int id) => Device.Find<TextView>(id).Text;
         static string Row(int row, int id) => Rows().GetChildAt(row).FindViewById<TextView>(id).Text;
-        static ListView Rows() => (ListView)Device.Find<ViewGroup>(Resource.Id.Frame).GetChildAt(0);   // the screen's list
         static Dialog Dialog() => Device.Dialogs.Last();
 
         [Fact]

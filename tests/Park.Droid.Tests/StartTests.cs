@@ -2,8 +2,6 @@ using System;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
-using System.Net;
-using System.Net.Sockets;
 using Android.App;
 using Android.Content;
 using Android.Widget;
@@ -15,15 +13,6 @@ namespace Park.Droid.Tests
     /// <summary>The app's start (splash, version check, first screen) and the two back buttons.</summary>
     public class StartTests : AppTest
     {
-        static int FreePort()
-        {
-            var l = new TcpListener(IPAddress.Loopback, 0);
-            l.Start();
-            int port = ((IPEndPoint)l.LocalEndpoint).Port;
-            l.Stop();
-            return port;
-        }
-
         [Fact]
         public void StartRunsFromTheSplashToTheSignInScreen()
         {

@@ -17,7 +17,6 @@ namespace Park.Droid.Tests
         const int Me = 100;
         const string MyPhone = "13900000000";
 
-        static string Text(int id) => Device.Find<TextView>(id).Text;
         static string LastToast() { lock (Device.Toasts) return Device.Toasts.LastOrDefault(); }
 
         /// <summary>Signs the seed user in where the phone has a fix (the map screen stops locating after the first).</summary>

@@ -21,7 +21,6 @@ namespace Park.Droid.Tests
 
         public AccountTests() => Device.SetLocation(39.915, 116.404, "北京市", "北京市", "东城区", "北京市东城区东长安街");
 
-        static string LastToast() { lock (Device.Toasts) return Device.Toasts.LastOrDefault(); }
         static string DialogMessage() => Device.DialogMessage(Device.Dialogs.Last(d => d.IsShowing));
 
         /// <summary>A new user, signed in, on the referral screen.</summary>
@@ -30,14 +29,6 @@ namespace Park.Droid.Tests
             SignIn(NewPhone);
             Device.Button("我知道了");
             Top<RegisteTuiJianActivity>();
-        }
-
-        static void OpenUserCenter()
-        {
-            SignIn("13900000000");
-            Top<JiShiCheWeiActivity>();
-            Device.Tap(Resource.Id.BtnLeftView);
-            Top<UserCenterActivity>();
         }
 
         /// <summary>The add-car form filled in and confirmed: the photo screen.</summary>

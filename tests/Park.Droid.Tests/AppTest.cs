@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Text.RegularExpressions;
@@ -56,6 +57,15 @@ namespace Park.Droid.Tests
             Device.Tap(Resource.Id.btnkaishi);
         }
 
+        /// <summary>Signs the seed user in and opens the user center from the map screen's title bar.</summary>
+        protected static void OpenUserCenter()
+        {
+            SignIn("13900000000");
+            Top<JiShiCheWeiActivity>();
+            Device.Tap(Resource.Id.BtnLeftView);
+            Top<UserCenterActivity>();
+        }
+
         /// <summary>Types the mobile, taps the send-code button and answers the code the server "sent" (its console).</summary>
         protected static string SendCode(string mobile)
         {
@@ -81,6 +91,7 @@ namespace Park.Droid.Tests
         }
 
         protected static string Text(int id) => Device.Find<TextView>(id).Text;
+        protected static string LastToast() { lock (Device.Toasts) return Device.Toasts.LastOrDefault(); }
         /// <summary>The list a screen makes in code and puts in its frame.</summary>
         protected static ListView Rows() => (ListView)Device.Find<Android.Views.ViewGroup>(Resource.Id.Frame).GetChildAt(0);
     }

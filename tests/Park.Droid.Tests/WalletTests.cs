@@ -17,22 +17,8 @@ namespace Park.Droid.Tests
         const int Me = 100;
         const string MyPhone = "13900000000";
 
-        static string LastToast() { lock (Device.Toasts) return Device.Toasts.LastOrDefault(); }
-
-        /// <summary>Signs the seed user in where the phone has a fix (the map screen stops locating after the first).</summary>
-        static void SignInHere()
-        {
-            Device.SetLocation(39.915, 116.41, "北京市", "北京市", "东城区", "王府井大街88号");
-            SignIn(MyPhone);
-        }
-
-        static void OpenUserCenter()
-        {
-            SignInHere();
-            Top<JiShiCheWeiActivity>();
-            Device.Tap(Resource.Id.BtnLeftView);
-            Top<UserCenterActivity>();
-        }
+        /// <summary>Each test's phone has a fix where the seed user signs in (the map screen stops locating after the first).</summary>
+        public WalletTests() => Device.SetLocation(39.915, 116.41, "北京市", "北京市", "东城区", "王府井大街88号");
 
         /// <summary>Signs the seed user in and opens the account screen from the user center.</summary>
         static void OpenAccount()
@@ -218,7 +204,7 @@ namespace Park.Droid.Tests
             int booked = MySpotBooked();
             Assert.Equal("订单取消成功！", Ws.SellerCancelOrder(OrderAtLot()));
             var unread = JArray.Parse(Ws.GetMessageWeiDuByUID(Me));
-            SignInHere();
+            SignIn(MyPhone);
             Top<JiShiCheWeiActivity>();
             Assert.Single(Device.Services.OfType<MessageService1>());
             // The service polls from its own thread: its results arrive off the main thread.

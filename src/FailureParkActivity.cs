@@ -45,14 +45,14 @@ namespace Park.Droid
 
             var list = JsonConvert.DeserializeObject<List<ParkModel>>(e.Result);
 
-            var adapter = new ListAdapter<ParkModel>(this, Resource.Layout.ParkRowView, list);
+            var adapter = new ListAdapter<ParkModel>(this, Resource.Layout.myparkitem, list);
             adapter.ItemBound += ItemBound;
             listview.Adapter = adapter;
         }
 
         void ItemBound(int position, ViewGroup v, ParkModel m)
         {
-
+            MyParkingActivity.ItemBound(position, v, m);
         }
     }
 }

@@ -123,7 +123,7 @@ namespace Park.Droid
             dlg.Show();
         }
 
-        private void ItemBound(int position, ViewGroup v, model.ParkModel m)
+        internal static void ItemBound(int position, ViewGroup v, model.ParkModel m)
         {
             TextView addtimeText = v.FindViewById<TextView>(Resource.Id.add_time);
             // Times are stored 8 hours behind local display time, so 02:00 is shown as 10:00.

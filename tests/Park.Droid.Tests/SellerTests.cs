@@ -285,6 +285,8 @@ namespace Park.Droid.Tests
             Device.Start("FailureParkActivity");
             Top<FailureParkActivity>();
             Assert.Equal(2, Rows().Count);
+            Assert.Equal(new[] { "王府井大街4号", "用户取消" }, new[] { Row(0, Resource.Id.address), Row(0, Resource.Id.state) });
+            Assert.Equal(new[] { "王府井大街3号", "交易完成" }, new[] { Row(1, Resource.Id.address), Row(1, Resource.Id.state) });
         }
     }
 }

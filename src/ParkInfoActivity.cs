@@ -57,8 +57,7 @@ namespace Park.Droid
         }
 
         /// <summary>
-        /// Runs for both the cancel request and the retry offered in the dialog below, since both
-        /// subscribe this same method.
+        /// Shows the cancel result; a spot already claimed offers to show its orders instead.
         /// </summary>
         void pws_CanelParkCompleted(object sender, Park.Droid.ParkWebService.CanelParkCompletedEventArgs e)
         {
@@ -77,9 +76,9 @@ namespace Park.Droid
                 Android.App.AlertDialog ad = new Android.App.AlertDialog.Builder(this).SetTitle("提示").SetMessage("车位已经被认领，是否查看订单信息？")
                .SetPositiveButton("确定", delegate
                {
-                   Loading.Show();
-                   pws.CanelParkCompleted += new ParkWebService.CanelParkCompletedEventHandler(pws_CanelParkCompleted);
-                   pws.CanelParkAsync(parkid);
+                   Intent intent = new Intent(this, typeof(HistoryOrderActivity));
+                   intent.PutExtra("parkid", parkid);
+                   StartActivity(intent);
                }).SetNegativeButton("取消", delegate { }).Create();
                 ad.Show();
             }

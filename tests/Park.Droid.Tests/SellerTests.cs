@@ -221,6 +221,10 @@ namespace Park.Droid.Tests
             Assert.Equal("车位已经被认领，不能取消车位！", Device.Toasts.Last());
             Assert.Equal("车位已经被认领，是否查看订单信息？", Device.DialogMessage(Dialog()));
             Assert.Equal("1", (string)JObject.Parse(Ws.GetParkInfo(claimed))["state"]);
+            Device.Button("确定");                    // see the order: the spot's order list
+            Top<HistoryOrderActivity>();
+            Assert.Equal("王府井大街7号", Row(0, Resource.Id.tvAddress));
+            Assert.Equal(1, Rows().Count);
         }
 
         [Fact]

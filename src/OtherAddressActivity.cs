@@ -131,6 +131,7 @@ namespace Park.Droid
                   Intent i = new Intent();
                   i.PutExtra("Latitude", myloc.Latitude);
                   i.PutExtra("Longitude", myloc.Longitude);
+                  i.PutExtra("city", Shared.MyCity);
                   this.SetResult(Result.Ok, i);
                   Finish();
 

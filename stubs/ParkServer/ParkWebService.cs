@@ -201,7 +201,7 @@ namespace ParkServer
             var found = from p in parks
                         where p.state == "0" && p.leavetime > now && Distance(at[0], at[1], (double)p.point_X, (double)p.point_Y) <= fanwei
                         let m = (int)(p.leavetime.Value - now).TotalMinutes
-                        where m > beformin && (min == 0 || min > 60 || m <= min)
+                        where min > 60 ? m > 60 : m > beformin && (min == 0 || m <= min)
                         select string.Join(",", p.Id, p.point_X.ToString(CultureInfo.InvariantCulture), p.point_Y.ToString(CultureInfo.InvariantCulture), m);
             return string.Join("@", found);
         });

@@ -133,9 +133,9 @@ namespace Park.Droid.Tests
             Assert.Equal(new[] { soon }, SpotIds(map));
             Device.Tap(Resource.Id.jishi_point2);
             Assert.Equal(new[] { half }, SpotIds(map));
-            // The last indicator has no upper bound and keeps the lower one.
+            // The last indicator: the spots free in over 60 minutes, whichever was tapped before.
             Device.Tap(Resource.Id.jishi_point5);
-            Assert.Equal(new[] { half, late }, SpotIds(map));
+            Assert.Equal(new[] { late }, SpotIds(map));
 
             Device.Pick(Resource.Id.alert_visitor_spintype, 2); // 500米
             Assert.Equal(15, map.MapStatus.Zoom);
@@ -208,6 +208,14 @@ namespace Park.Droid.Tests
             map = Device.Map;
             AssertAt(39.9132, 116.4183, new Com.Baidu.Mapapi.Model.LatLng(map.LocationData.Latitude, map.LocationData.Longitude));
             Assert.Equal(new[] { spot }, SpotIds(map));
+
+            // 我的位置: back at the map's fix, in its city, with its lots.
+            Device.Tap(Resource.Id.otherCity);
+            Device.Button("北京市");
+            Device.Tap(Resource.Id.frmMyLocation);
+            Top<JiShiCheWeiActivity>();
+            AssertAt(Lat, Lng, new Com.Baidu.Mapapi.Model.LatLng(map.LocationData.Latitude, map.LocationData.Longitude));
+            Assert.Equal(new[] { 101, 102, 103 }, map.Markers.Where(m => m.Title.StartsWith("管理员@")).Select(m => m.ZIndex).Distinct());
         }
 
         [Fact]

@@ -42,7 +42,7 @@ namespace Park.Droid.Tests
             Assert.Equal(new[] { inWindow, near }, Ids(15, 30, 500));
             Assert.Equal(new[] { inWindow, near, far }, Ids(15, 30, 2000));
             Assert.Equal(new[] { soon, inWindow, near, late, later }, Ids(0, 0, 500));
-            Assert.Equal(new[] { later }, Ids(60, 61, 500));
+            Assert.Equal(new[] { later }, Ids(0, 61, 500));
             var rec = Ws.GetParkListByTimeAndArea(15, 30, "39.915,116.404", "北京市", 100).Split(',');
             Assert.Equal(new[] { inWindow.ToString(), "39.915", "116.404" }, rec.Take(3));
             Assert.InRange(int.Parse(rec[3]), 24, 25);

@@ -22,7 +22,7 @@ namespace Park.Droid
                 if (myDownload.MoveToFirst())
                 {
                     int fileNameIdx = myDownload.GetColumnIndex("local_uri");
-                    fileName = myDownload.GetString(fileNameIdx);
+                    fileName = myDownload.GetString(fileNameIdx) ?? string.Empty;
                 }
                 myDownload.Close();
                 // content://开头的uri
@@ -34,6 +34,7 @@ namespace Park.Droid
                         int fileNameIdx = myDownload.GetColumnIndex("_data");
                         fileName = myDownload.GetString(fileNameIdx);
                     }
+                    myDownload.Close();
                 }
                 if (System.IO.File.Exists(fileName))
                 {

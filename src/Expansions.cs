@@ -61,6 +61,8 @@ namespace Park.Droid
         {
             var ch = str.FirstOrDefault();
             byte[] array = DBCSEncoding.GetDBCSEncoding("gb2312").GetBytes(ch.ToString());
+            if (array.Length < 2)
+                return ch;
             ushort num = (ushort)(array[0] << 8);
             num += (ushort)array[1];
             ushort[] table = new ushort[] {
@@ -70,7 +72,7 @@ namespace Park.Droid
 			};
             for (var i = 0; i < 26; i++)
             {
-                if (num.Between(table[i], (ushort)(table[i + 1] - 1)))
+                if (num.Between((ushort)(table[i] - 1), table[i + 1]))
                 {
                     return (Char)(65 + i);
                 }

@@ -15,13 +15,22 @@ namespace Park.Droid
     public class LoadingActivity : Activity
     {
         private DownloadCompleteReceiver downloadCompleteReceiver;
+        private MyCount myCount;
 
         protected override void OnCreate(Bundle bundle)
         {
             base.OnCreate(bundle);
             SetContentView(Resource.Layout.Loading);
-            var a = new MyCount(this, 3000, 1000);
-            a.Start();
+            myCount = new MyCount(this, 3000, 1000);
+            myCount.Start();
+        }
+
+        protected override void OnDestroy()
+        {
+            base.OnDestroy();
+            myCount.Cancel();
+            if (downloadCompleteReceiver != null)
+                this.UnregisterReceiver(downloadCompleteReceiver);
         }
 
         public void download()
@@ -31,7 +40,7 @@ namespace Park.Droid
             request.SetAllowedNetworkTypes(Android.App.DownloadNetwork.Wifi | Android.App.DownloadNetwork.Mobile);
             downloadManager.Enqueue(request);
             //注册广播接收者，监听下载状态
-            this.RegisterReceiver(new DownloadCompleteReceiver(), new IntentFilter(DownloadManager.ActionDownloadComplete));
+            this.RegisterReceiver(downloadCompleteReceiver = new DownloadCompleteReceiver(), new IntentFilter(DownloadManager.ActionDownloadComplete));
         }
 
         public class MyCount : CountDownTimer

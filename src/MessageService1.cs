@@ -61,7 +61,7 @@ namespace Park.Droid
             base.OnDestroy();
             try
             {
-                tmess.Stop();
+                tmess.Interrupt();
             }
             catch (Exception e)
             {

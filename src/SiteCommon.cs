@@ -137,7 +137,7 @@ namespace Park.Droid
         public static bool IsHandset(string str_handset)
         {
             return System.Text.RegularExpressions.Regex.IsMatch(
-            str_handset, @"^[1]+[3,4,5,7,8]+\d{9}");
+            str_handset, @"^[1][34578]\d{9}$");
         }
 
         //随机生成length个随机数
@@ -269,6 +269,7 @@ namespace Park.Droid
         public static string GetUserFromSQLite()
         {
             string result = "";
+            SqliteConnection conn = null;
             try
             {
                 string str = "ParkInfo.db3";
@@ -276,7 +277,7 @@ namespace Park.Droid
                 string path = "";
                 path = System.Environment.GetFolderPath(System.Environment.SpecialFolder.Personal);
                 string dbPath = Path.Combine(path, str);
-                SqliteConnection conn = new SqliteConnection("Data Source=" + dbPath);
+                conn = new SqliteConnection("Data Source=" + dbPath);
                 string sql = "select * from userinfo";
                 SqliteCommand cmdinsert = new SqliteCommand();
                 conn.Open();
@@ -297,6 +298,11 @@ namespace Park.Droid
             catch (Exception)
             {
                 
+            }
+            finally
+            {
+                if (conn != null)
+                    conn.Dispose();
             }
             return result;
         }
@@ -321,10 +327,7 @@ namespace Park.Droid
             dialog.SetMessage(mess);
             dialog.SetTitle(title);
             dialog.SetButton("OK", handllerNotingButton);
-            if (SZ == "GPS")
-            {
-                DialogSZ = SZ;
-            }
+            DialogSZ = SZ;
             dialog.SetButton2("Cancel", handllerNotingButton);
             dialog.Show();
         }
@@ -338,7 +341,7 @@ namespace Park.Droid
             {
                 if (MainActivity != null)
                 {
-                    if (DialogSZ == "GPS")
+                    if (DialogSZ == "GPS" && e.Which == (int)DialogButtonType.Positive)
                     {
 
                         MainActivity.StartActivity(new Intent(Android.Provider.Settings.ActionLocationSourceSettings));
@@ -348,7 +351,7 @@ namespace Park.Droid
             }
         }
         /// <summary>
-        /// 验证字符串是否是整型
+        /// 验证字符串是否是数值（整数或小数）
         /// </summary>
         /// <param name="expression"></param>
         /// <returns></returns>
@@ -361,7 +364,7 @@ namespace Park.Droid
         }
 
         /// <summary>
-        /// 验证字符串是否是整型
+        /// 验证字符串是否是数值（整数或小数）
         /// </summary>
         /// <param name="expression"></param>
         /// <returns></returns>
@@ -370,7 +373,7 @@ namespace Park.Droid
             if (expression != null)
             {
                 string str = expression;
-                if (str.Length > 0 && str.Length <= 11 && Regex.IsMatch(str, @"^[-]?[0-9]*[.]?[0-9]*$"))
+                if (str.Length > 0 && str.Length <= 11 && Regex.IsMatch(str, @"^[-]?([0-9]+[.]?[0-9]*|[.][0-9]+)$"))
                 {
                     if ((str.Length < 10) || (str.Length == 10 && str[0] == '1') || (str.Length == 11 && str[0] == '-' && str[1] == '1'))// 数值类型正确
                         return true;
@@ -391,7 +394,7 @@ namespace Park.Droid
                 string str = expression.ToString();
                 if (str.Length > 0)
                 {
-                    if (Regex.IsMatch(str, @"^([0-9])[0-9]*(\.\w*)?$"))
+                    if (Regex.IsMatch(str, @"^([0-9])[0-9]*(\.[0-9]*)?$"))
                         return true;
                 }
             }
@@ -526,8 +529,8 @@ namespace Park.Droid
             if (expression != null)
             {
                 bool IsDecimal = Regex.IsMatch(expression, @"^([-]|[0-9])[0-9]*(\.\w*)?$");
-                if (IsDecimal)
-                    decimal.TryParse(expression, out intValue);
+                if (IsDecimal && !decimal.TryParse(expression, out intValue))
+                    intValue = defValue;
             }
             return intValue;
         }
@@ -561,8 +564,8 @@ namespace Park.Droid
             if (expression != null)
             {
                 bool IsFloat = Regex.IsMatch(expression, @"^([-]|[0-9])[0-9]*(\.\w*)?$");
-                if (IsFloat)
-                    float.TryParse(expression, out intValue);
+                if (IsFloat && !float.TryParse(expression, out intValue))
+                    intValue = defValue;
             }
             return intValue;
         }

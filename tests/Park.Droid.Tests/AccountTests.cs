@@ -73,10 +73,13 @@ namespace Park.Droid.Tests
             Assert.False(Device.Find<Button>(Resource.Id.btnYZ).Enabled);
             Device.Type(Resource.Id.txtcode, "123");
             Assert.False(Device.Find<Button>(Resource.Id.btnkaishi).Enabled);
+            SiteCommon.Alert(Top<DoLoginActivity>(), "提示", "GPS", "GPS");
+            Device.Button("Cancel");
             Device.Type(Resource.Id.txtcode, code == "1234" ? "4321" : "1234");
             Device.Tap(Resource.Id.btnkaishi);
             Assert.Equal("验证码错误!", DialogMessage());
             Device.Button("OK");
+            Assert.Empty(Device.SentIntents);
 
             Device.Type(Resource.Id.txtcode, code);
             Device.Tap(Resource.Id.btnkaishi);

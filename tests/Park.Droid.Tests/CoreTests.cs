@@ -64,6 +64,7 @@ public class CoreTests
         Assert.Equal('B', "北京".SpellOfChar());
         Assert.Equal('S', "上海".SpellOfChar());
         Assert.Equal('Z', "重庆".SpellOfChar());
+        Assert.Equal('1', "1号".SpellOfChar());
         Assert.True(5.Between(1, 10));
         Assert.False(1.Between(1, 10));
         Assert.True(1.Between(1, 10, true) && 10.Between(1, 10, false, true));

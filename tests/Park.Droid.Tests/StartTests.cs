@@ -28,6 +28,12 @@ namespace Park.Droid.Tests
             Assert.False(Device.Find<Button>(Resource.Id.btnkaishi).Enabled);
             Assert.Empty(Device.Toasts);
             Assert.DoesNotContain(Device.Dialogs, d => d.IsShowing);
+
+            // Left before the splash ends: no screen opens afterwards.
+            Device.Reset();
+            Device.Launch(typeof(ParkApplication).Assembly);
+            Device.Back();
+            Assert.Empty(Device.Activities);
         }
 
         [Fact]
@@ -47,6 +53,9 @@ namespace Park.Droid.Tests
                 Assert.Equal("提示", Device.DialogTitle(dialog));
                 Assert.Equal("您的APP不是最新版本，是否下载最新版本？", Device.DialogMessage(dialog));
                 Assert.Equal(new[] { "下载", "取消" }.ToHashSet(), Device.DialogButtons(dialog).ToHashSet());
+                // A download that ends without a file installs nothing.
+                Top<LoadingActivity>().download();
+                new DownloadCompleteReceiver().OnReceive(Device.TopActivity, new Intent(DownloadManager.ActionDownloadComplete).PutExtra("extra_download_id", 1L));
 
                 Device.Button("下载");
                 var sent = Assert.Single(Device.SentIntents);

@@ -31,6 +31,7 @@ namespace Android.Content
         public virtual bool BindService(Intent service, IServiceConnection conn, Bind flags) => Device.BindService(service, conn);
         public virtual void UnbindService(IServiceConnection conn) { }
         public virtual Intent RegisterReceiver(BroadcastReceiver receiver, IntentFilter filter) { Device.Receivers.Add(Tuple.Create(receiver, filter, this)); return null; }
+        public virtual void UnregisterReceiver(BroadcastReceiver receiver) => Device.Receivers.RemoveAll(r => r.Item1 == receiver);
         public virtual ISharedPreferences GetSharedPreferences(string name, FileCreationMode mode) => SharedPreferences.Open(name);
     }
 

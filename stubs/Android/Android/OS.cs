@@ -38,18 +38,22 @@ namespace Android.OS
     {
         readonly long future, interval;
         DateTime stopAt;
+        bool cancelled;
         protected CountDownTimer(long millisInFuture, long countDownInterval) { future = millisInFuture; interval = countDownInterval; }
         public abstract void OnTick(long millisUntilFinished);
         public abstract void OnFinish();
         public CountDownTimer Start()
         {
             if (future <= 0) { OnFinish(); return this; }
+            cancelled = false;
             stopAt = DateTime.UtcNow.AddMilliseconds(future);
             Device.Post(Step, 0);
             return this;
         }
+        public void Cancel() => cancelled = true;
         void Step()
         {
+            if (cancelled) return;
             long left = (long)(stopAt - DateTime.UtcNow).TotalMilliseconds;
             if (left <= 0) { OnFinish(); return; }
             if (left < interval) { Device.Post(Step, left); return; }

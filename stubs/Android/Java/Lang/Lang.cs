@@ -25,8 +25,16 @@ namespace Java.Lang
         public void Start() => thread.Start();
         /// <summary>Android never supported Thread.stop(): it throws UnsupportedOperationException.</summary>
         public void Stop() => throw new Exception("java.lang.UnsupportedOperationException");
-        public static void Sleep(long millis) => System.Threading.Thread.Sleep(System.TimeSpan.FromMilliseconds(millis));
+        /// <summary>An interrupted Sleep throws InterruptedException, as in Java.</summary>
+        public void Interrupt() => thread.Interrupt();
+        public static void Sleep(long millis)
+        {
+            try { System.Threading.Thread.Sleep(System.TimeSpan.FromMilliseconds(millis)); }
+            catch (System.Threading.ThreadInterruptedException) { throw new InterruptedException(); }
+        }
     }
+
+    public class InterruptedException : Exception { }
 }
 
 namespace Java.Util { /* the app names the namespace, no type of it */ internal static class Namespace { } }

@@ -119,12 +119,6 @@ namespace Park.Droid
 					.SetTitle ("上传图片")
 					.SetMessage ("请选择上传方式")
 					.SetNegativeButton ("拍照", (s, clickArgs) => {
-						if (txtPicture.Drawable is Android.Graphics.Drawables.BitmapDrawable) {
-							var bitmapDrawable = (Android.Graphics.Drawables.BitmapDrawable)txtPicture.Drawable;
-							if (!bitmapDrawable.Bitmap.IsRecycled) {
-								bitmapDrawable.Bitmap.Recycle ();
-							}
-						}
 						string timestamp = DateTime.Now.ToString ("yyyyMMddHHmmss");
 						outputUri = Net.Uri.FromFile (new Java.IO.File (Android.OS.Environment.GetExternalStoragePublicDirectory (Android.OS.Environment.DirectoryPictures), string.Format ("{0}.jpg", timestamp)));
 						var intent = new Intent (MediaStore.ActionImageCapture);
@@ -132,12 +126,6 @@ namespace Park.Droid
 						StartActivityForResult (intent, 1);
 					})
 					.SetPositiveButton ("相册", (sender1, clickArgs) => {
-						if (txtPicture.Drawable is Android.Graphics.Drawables.BitmapDrawable) {
-							var bitmapDrawable = (Android.Graphics.Drawables.BitmapDrawable)txtPicture.Drawable;
-							if (!bitmapDrawable.Bitmap.IsRecycled) {
-								bitmapDrawable.Bitmap.Recycle ();
-							}
-						}
 						Intent intent = new Intent ();
 						intent.SetType ("image/*");
 						intent.SetAction (Intent.ActionGetContent);
@@ -153,6 +141,12 @@ namespace Park.Droid
 			base.OnActivityResult (requestCode, resultCode, data);
 			if (resultCode != Result.Ok)
 				return;
+			if (txtPicture.Drawable is Android.Graphics.Drawables.BitmapDrawable) {
+				var bitmapDrawable = (Android.Graphics.Drawables.BitmapDrawable)txtPicture.Drawable;
+				if (!bitmapDrawable.Bitmap.IsRecycled) {
+					bitmapDrawable.Bitmap.Recycle ();
+				}
+			}
 
 			Net.Uri uri = outputUri ?? data.Data;
 			switch (requestCode) { 

@@ -63,12 +63,12 @@ namespace Park.Droid
 			v.FindViewById<TextView> (Resource.Id.txtinfo).Text = m.Plate + "   " + m.Color + "    " + m.Brand;
 			Button btndel = v.FindViewById<Button> (Resource.Id.btndel);		
 			btndel.Click += (sender, e) => {
-				Loading.Show ();
 				delid = m.Id;
 				var alertDialog = new AlertDialog.Builder (this)
 					.SetTitle ("提示")
 					.SetMessage ("确定删除车辆？")
 					.SetPositiveButton ("确定", (b, clickArgs) => {
+						Loading.Show ();
 						pws.DeleteCarByIDCompleted -= DeleteCarByIDCompleted;
 						pws.DeleteCarByIDCompleted += DeleteCarByIDCompleted;
 					pws.DeleteCarByIDAsync (delid);

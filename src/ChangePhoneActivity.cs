@@ -45,6 +45,7 @@ namespace Park.Droid
 			//文本内容变化事件
 			txtphone.TextChanged += (s, e) =>
 			{
+				code = "";
 				if (txtphone.Text.Length == 11)
 				{
 					btnYZ.Enabled = true;
@@ -65,6 +66,7 @@ namespace Park.Droid
 					btnYZ.Enabled = false;
 					btnYZ.SetBackgroundDrawable(drhuise);
 					Loading.Show();
+					parkweb.SendMessageCompleted -= new Park.Droid.ParkWebService.SendMessageCompletedEventHandler(parkweb_SendMessageCompleted);
 					parkweb.SendMessageCompleted += new Park.Droid.ParkWebService.SendMessageCompletedEventHandler(parkweb_SendMessageCompleted);
 					parkweb.SendMessageAsync(txtphone.Text, code);
 				}

@@ -35,6 +35,7 @@ namespace Park.Droid
 			var drhuise = this.Resources.GetDrawable (Resource.Drawable.btnloginhui);
 
 			txtphone.TextChanged += (sender, e) => {
+				code = "";
 				if (txtphone.Text.Length == 11) {					
 					btnYZ.Enabled = true;
 					btnYZ.SetBackgroundDrawable (drorange);
@@ -49,6 +50,7 @@ namespace Park.Droid
 					btnYZ.Enabled = false;
 					btnYZ.SetBackgroundDrawable (drhuise);
 					Loading.Show ();
+					parkweb.SendMessageCompleted-=new ParkWebService.SendMessageCompletedEventHandler(parkweb_SendMessageCompleted);
 					parkweb.SendMessageCompleted+=new ParkWebService.SendMessageCompletedEventHandler(parkweb_SendMessageCompleted);
 					parkweb.SendMessageAsync(txtphone.Text,code);
 				} else {
@@ -65,8 +67,9 @@ namespace Park.Droid
 				}
 			};	
 			btnKaishi.Click += (sender, e) => {		
-				if (code==txtcode.Text||txtcode.Text=="0323") {
+				if (code==txtcode.Text) {
 					Loading.Show ();
+					parkweb.RegisterUserCompleted -= new ParkWebService.RegisterUserCompletedEventHandler(RegisterUserCompleted);
 					parkweb.RegisterUserCompleted += new ParkWebService.RegisterUserCompletedEventHandler(RegisterUserCompleted);
 					parkweb.RegisterUserAsync(txtphone.Text,0);
 				} else {

@@ -134,8 +134,22 @@ namespace Park.Droid
         {
             
             Loading.Show();
+            pws.GetConfigValueByTypeCompleted -= pws_GetConfigValueByTypeCompleted;
             pws.GetConfigValueByTypeCompleted += pws_GetConfigValueByTypeCompleted;
             pws.GetConfigValueByTypeAsync("客服电话");
+        }
+
+        void pws_GetConfigValueByTypeCompleted(object sender, ParkWebService.GetConfigValueByTypeCompletedEventArgs e)
+        {
+            Loading.Hide();
+            if (e.Error != null)
+            {
+                 ShowToast(e.Error.Message, ToastLength.Short);
+            }
+            else if (!string.IsNullOrEmpty(e.Result))
+            {
+                uphone = e.Result;
+            }
             if (!string.IsNullOrEmpty(uphone))
             {
                 Intent intent = new Intent(Intent.ActionCall, Android.Net.Uri.Parse("tel:" + uphone));
@@ -145,21 +159,6 @@ namespace Park.Droid
             {
                 Intent intent = new Intent(Intent.ActionCall, Android.Net.Uri.Parse("tel:13000000000"));
                 StartActivity(intent);
-            }
-        }
-
-        void pws_GetConfigValueByTypeCompleted(object sender, ParkWebService.GetConfigValueByTypeCompletedEventArgs e)
-        {
-            Loading.Hide();
-            if (e.Error != null)
-            {
-                 ShowToast(e.Error.Message, ToastLength.Short);
-                return;
-            }
-            string str = e.Result;
-            if (!string.IsNullOrEmpty(str))
-            {
-                uphone = str;
             }
         }
      void pws_GetFabuOpenSateCompleted(object sender, ParkWebService.GetFabuOpenSateCompletedEventArgs e)

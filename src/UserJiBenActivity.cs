@@ -20,6 +20,7 @@ namespace Park.Droid
 	{
 		private Park.Droid.ParkWebService.ParkWebService pws = new Park.Droid.ParkWebService.ParkWebService();
 		TextView txtuname, txtphone;
+		string uname, gender;
 
 		///<summary>
 		///初始化界面。
@@ -61,8 +62,8 @@ namespace Park.Droid
 			View btnchange = FindViewById(Resource.Id.btnchange);
 			btnchange.Click += delegate
 			{
-				string uname = txtuname.Text;
-				string gender = "男";
+				uname = txtuname.Text;
+				gender = "男";
 				if (gendernv.Checked == true)
 					gender = "女";
 				if (string.IsNullOrEmpty(uname) || uname == "如：李大嘴")
@@ -71,13 +72,9 @@ namespace Park.Droid
 					return;
 				}
 				Loading.Show();
+				pws.UpdateUserNameAndGenderCompleted -= new Park.Droid.ParkWebService.UpdateUserNameAndGenderCompletedEventHandler(pws_UpdateUserNameAndGenderCompleted);
 				pws.UpdateUserNameAndGenderCompleted += new Park.Droid.ParkWebService.UpdateUserNameAndGenderCompletedEventHandler(pws_UpdateUserNameAndGenderCompleted);
 				pws.UpdateUserNameAndGenderAsync(Shared.Id, uname, gender);
-				if (!string.IsNullOrEmpty(uname) && uname != "如：李大嘴")
-				{
-					Shared.UName = uname;
-				}
-				Shared.Gender = gender;
 
 			};
 
@@ -97,6 +94,14 @@ namespace Park.Droid
 				return;
 			}
 			ShowToast(e.Result);
+			if (e.Result == "基本信息修改成功！")
+			{
+				if (!string.IsNullOrEmpty(uname) && uname != "如：李大嘴")
+				{
+					Shared.UName = uname;
+				}
+				Shared.Gender = gender;
+			}
 		}
 	}
 

@@ -73,19 +73,27 @@ namespace Park.Droid.Tests
             Assert.False(Device.Find<Button>(Resource.Id.btnYZ).Enabled);
             Device.Type(Resource.Id.txtcode, "123");
             Assert.False(Device.Find<Button>(Resource.Id.btnkaishi).Enabled);
-            Device.Type(Resource.Id.txtcode, code == "1234" ? "4321" : "1234");
-            Device.Tap(Resource.Id.btnkaishi);
-            Assert.Equal("验证码错误!", DialogMessage());
-            Device.Button("OK");
+            foreach (var phone in new[] { NewPhone, "13900000000" })   // a wrong code; the code with another number
+            {
+                Device.Type(Resource.Id.txtphone, phone);
+                Device.Type(Resource.Id.txtcode, phone == NewPhone ? (code == "0323" ? "1234" : "0323") : code);
+                Device.Tap(Resource.Id.btnkaishi);
+                Assert.Equal("验证码错误!", DialogMessage());
+                Device.Button("OK");
+            }
 
-            Device.Type(Resource.Id.txtcode, code);
+            Device.Type(Resource.Id.txtcode, SendCode(NewPhone));
             Device.Tap(Resource.Id.btnkaishi);
             Assert.Equal("系统赠送20.0车位积分，将在两周后清空。", DialogMessage());
+            Device.Back();                                      // the gift put aside: another new number
+            Device.Type(Resource.Id.txtcode, SendCode("13800005678"));
+            Device.Tap(Resource.Id.btnkaishi);
+            Assert.Single(Device.Dialogs, d => d.IsShowing);
             Device.Button("我知道了");
             Assert.Same(Top<RegisteTuiJianActivity>(), Assert.Single(Device.Activities));
-            var user = JObject.Parse(Ws.GetUserInfo(NewPhone));
+            var user = JObject.Parse(Ws.GetUserInfo("13800005678"));
             Assert.Equal((int)user["ID"], Shared.Id);
-            Assert.Equal(NewPhone, Shared.Mobile);
+            Assert.Equal("13800005678", Shared.Mobile);
             Assert.Equal(UserType.Normal, Shared.Type);
         }
 
@@ -127,6 +135,15 @@ namespace Park.Droid.Tests
             FillCar();
             Device.Tap(Resource.Id.btnAddcar);
             Assert.Equal("请先拍摄车辆照片！", LastToast());
+            Device.Tap(Resource.Id.btnTransfer);
+            Device.Button("拍照");
+            var png = Path.Combine(Path.GetTempPath(), "park-car.png");
+            using (var b = new System.Drawing.Bitmap(2, 2)) b.Save(png, System.Drawing.Imaging.ImageFormat.Png);
+            Device.Photo(png);
+            Device.Tap(Resource.Id.btnTransfer);
+            Device.Button("拍照");
+            Device.Back();                                      // the camera left: the photo stays shown
+            Assert.False(((Android.Graphics.Drawables.BitmapDrawable)Device.Find<ImageView>(Resource.Id.txtPicture).Drawable).Bitmap.IsRecycled);
             Device.Tap(Resource.Id.btnTransfer);
             Device.Button("拍照");
             Device.Photo(Image(1));
@@ -222,6 +239,11 @@ namespace Park.Droid.Tests
             var user = JObject.Parse(Ws.GetUserInfoByID(Me));
             Assert.Equal(("李四", "女"), ((string)user["username"], (string)user["gender"]));
             Assert.Equal(("李四", "女"), (Shared.UName, Shared.Gender));
+
+            Server.Dispose();                                   // the service down: nothing kept
+            Device.Type(Resource.Id.txtuname, "王五");
+            Device.Tap(Resource.Id.btnchange);
+            Assert.Equal("李四", Shared.UName);
         }
 
         [Fact]
@@ -240,6 +262,12 @@ namespace Park.Droid.Tests
             Device.Tap(Resource.Id.btnKaishi);
             Assert.Equal("该手机号已被注册！", LastToast());
             Top<ChangePhoneActivity>();
+            code = SendCode(NewPhone);
+            Device.Type(Resource.Id.txtphone, "13800009999");  // not the number the code went to
+            Device.Type(Resource.Id.txtcode, code);
+            Device.Tap(Resource.Id.btnKaishi);
+            Assert.Equal("验证码错误!", DialogMessage());
+            Device.Button("OK");
 
             Device.Type(Resource.Id.txtcode, SendCode(NewPhone));
             Device.Tap(Resource.Id.btnKaishi);
@@ -265,6 +293,7 @@ namespace Park.Droid.Tests
             }
 
             Device.Tap(Resource.Id.UKeFu);
+            Assert.Equal("tel:4006000000", Device.SentIntents.Last().Data.ToString());
             Device.Tap(Resource.Id.UKeFu);
             Assert.All(Device.SentIntents, i => Assert.Equal(Intent.ActionCall, i.Action));
             Assert.Equal("tel:4006000000", Device.SentIntents.Last().Data.ToString());

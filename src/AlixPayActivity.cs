@@ -63,8 +63,8 @@ namespace Park.Droid
 				String filename = System.IO.Path.Combine(Android.OS.Environment.ExternalStorageDirectory + "", "alipay_temp.apk");
 				//复制到根目录
 				using (Stream FileIn = Assets.Open("alipay_plugin223_0309.apk"))
+				using (var tofile = File.Create(filename))
 				{
-					var tofile = File.Create(filename);
 					FileIn.CopyTo(tofile);
 					FileIn.Close();
 					tofile.Close();

@@ -108,14 +108,21 @@ namespace Park.Droid
 
                 MyCallback payCallback = new MyCallback();
                 payCallback.mActivity = mActivity;
-                mAlixPayConnection.MAlixPay.RegisterCallback(payCallback);
-                var strRet = mAlixPayConnection.MAlixPay.Pay(strOrderInfo);
-                // Cleared before the callback is unregistered and the service unbound, so a new
-                // pay call is accepted from this point on.
-                mbPaying = false;
-
-                mAlixPayConnection.MAlixPay.UnregisterCallback(payCallback);
-                mActivity.ApplicationContext.UnbindService(mAlixPayConnection);
+                string strRet;
+                try
+                {
+                    mAlixPayConnection.MAlixPay.RegisterCallback(payCallback);
+                    strRet = mAlixPayConnection.MAlixPay.Pay(strOrderInfo);
+                    mAlixPayConnection.MAlixPay.UnregisterCallback(payCallback);
+                }
+                finally
+                {
+                    // Cleared and unbound even when the pay call throws, so a new pay call is
+                    // accepted and binds the service again (an unbound binder is not reused).
+                    mbPaying = false;
+                    mActivity.ApplicationContext.UnbindService(mAlixPayConnection);
+                    mAlixPayConnection.MAlixPay = null;
+                }
                 Message msg = new Message();
                 msg.What = myWhat;
                 msg.Obj = strRet;

@@ -56,14 +56,16 @@ namespace Park.Droid
                               if (usertype == "buyer")
                               {
                                   Loading.Show();
-                                  // The handler is attached again on every confirmation, so a
-                                  // repeated cancel raises this completion more than once.
+                                  // The handler is removed before it is attached, so a repeated
+                                  // cancel raises this completion once per reply.
+                                  pws.BuyerCancelOrderCompleted -= new BuyerCancelOrderCompletedEventHandler(pws_BuyerCancelOrderCompleted);
                                   pws.BuyerCancelOrderCompleted += new BuyerCancelOrderCompletedEventHandler(pws_BuyerCancelOrderCompleted);
                                   pws.BuyerCancelOrderAsync(orderid);
                               }
                               if (usertype == "sell")
                               {
                                   Loading.Show();
+                                  pws.SellerCancelOrderCompleted -= new SellerCancelOrderCompletedEventHandler(pws_SellerCancelOrderCompleted);
                                   pws.SellerCancelOrderCompleted += new SellerCancelOrderCompletedEventHandler(pws_SellerCancelOrderCompleted);
                                   pws.SellerCancelOrderAsync(orderid);
                               }
@@ -120,6 +122,7 @@ namespace Park.Droid
                 AlertDialog alertDialog = new AlertDialog.Builder(this).SetTitle("提示").SetMessage("您是否确定已找到车位？确定平台将自动把预定积分发放至卖家账户。")
                         .SetPositiveButton("确定", delegate {
                             Loading.Show();
+                            pws.FinisOrderCompleted -= new FinisOrderCompletedEventHandler(pws_FinisOrderCompleted);
                             pws.FinisOrderCompleted += new FinisOrderCompletedEventHandler(pws_FinisOrderCompleted);
                             pws.FinisOrderAsync(orderid);
                         })
@@ -297,7 +300,7 @@ namespace Park.Droid
                 ShowToast(e.Error.Message);return;
             }
             string result = e.Result;
-            model.CarModel carmodel = JsonConvert.DeserializeObject<model.CarModel>(result);
+            model.CarModel carmodel = string.IsNullOrEmpty(result) ? null : JsonConvert.DeserializeObject<model.CarModel>(result);
             if (carmodel != null)
             {
                 txtcarinfo.Text = carmodel.Color+"     "+carmodel.Brand+"    "+carmodel.Plate;
@@ -313,13 +316,13 @@ namespace Park.Droid
             if (!string.IsNullOrEmpty(result))
             {
                 model.ParkModel parkmodel = JsonConvert.DeserializeObject<model.ParkModel>(result);
-                // leavetime is nullable but is read with Value, so a space without a leave time
-                // throws here.
-                txtleavetime.Text=parkmodel.leavetime.Value.ToString("yyyy-MM-dd HH:mm:ss");
+                // A space without a leave time leaves the field blank and gets no late-arrival
+                // warning.
+                if (parkmodel.leavetime != null) { txtleavetime.Text=parkmodel.leavetime.Value.ToString("yyyy-MM-dd HH:mm:ss"); }
                 txtparkingprice.Text = parkmodel.parking_price;
                 // The late-arrival warning only applies while the order is new or created; it
                 // compares the expected arrival with the space's expiry.
-                if (ostate == 0 || ostate == 1)//0新增加 1交易创建
+                if ((ostate == 0 || ostate == 1) && parkmodel.leavetime != null)//0新增加 1交易创建
                 {
                     // The leave time is read back from the text just formatted, so its precision
                     // is whole seconds.

@@ -87,12 +87,14 @@ namespace Park.Droid
                 if (usertype == "buyer")//买方取消订单
                 {
                     Loading.Show();
+                    pws.BuyerCancelOrderCompleted -= pws_BuyerCancelOrderCompleted;
                     pws.BuyerCancelOrderCompleted += pws_BuyerCancelOrderCompleted;
                     pws.BuyerCancelOrderAsync(orderid);
                 }
                 if (usertype == "sell")//卖方取消订单
                 {
                     Loading.Show();
+                    pws.SellerCancelOrderCompleted -= pws_SellerCancelOrderCompleted;
                     pws.SellerCancelOrderCompleted += pws_SellerCancelOrderCompleted;
                     pws.SellerCancelOrderAsync(orderid);
                 }
@@ -300,7 +302,7 @@ namespace Park.Droid
 
             // A null or empty result deserializes to null, so the demand_licence text set earlier
             // is kept.
-            var model = Newtonsoft.Json.JsonConvert.DeserializeObject<model.CarModel>(result);
+            var model = string.IsNullOrEmpty(result) ? null : Newtonsoft.Json.JsonConvert.DeserializeObject<model.CarModel>(result);
 
             if (model != null)
             {
@@ -322,8 +324,10 @@ namespace Park.Droid
             {
                 var model = Newtonsoft.Json.JsonConvert.DeserializeObject<model.ParkModel>(result);
 
-                // Throws if the park has no leave time.
-                txtleavetime.Text = model.leavetime.Value.ToString("yyyy-MM-dd HH:mm:ss");
+                if (model.leavetime != null)
+                {
+                    txtleavetime.Text = model.leavetime.Value.ToString("yyyy-MM-dd HH:mm:ss");
+                }
                 txtparkingprice.Text = model.parking_price;
             }
 

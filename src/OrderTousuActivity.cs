@@ -69,6 +69,7 @@ namespace Park.Droid
                 }
 
                 Loading.Show();
+                pws.AddTouSuCompleted -= pws_AddTouSuCompleted;
                 pws.AddTouSuCompleted += pws_AddTouSuCompleted;
                 pws.AddTouSuAsync(orderid, txtorderno.Text, parkid, txtadd.Text, to_uid, txtparkmobile.Text, Shared.Id, Shared.Mobile, txtNote.Text);
 

@@ -81,6 +81,7 @@ namespace Park.Droid
         private Park.Droid.ParkWebService.ParkWebService parkwebservice = new ParkWebService.ParkWebService();
         private int carId;
         private string json;
+        private string linkphone;
         private int orderid;
         private bool isFirstLocation = true;
         /// <summary>
@@ -144,7 +145,7 @@ namespace Park.Droid
             var btnPhoneCall = this.FindViewById(Resource.Id.btnCarCall);
             btnPhoneCall.Click += (param0, param1) =>
                 {
-                    var call = txtlinkphone.Text;
+                    var call = linkphone;
                     var uri = Android.Net.Uri.Parse("tel:" + call);
                     var intent = new Intent(Intent.ActionCall, uri);
                     this.StartActivity(intent);
@@ -190,6 +191,7 @@ namespace Park.Droid
                     //费用的单位.
                     txtprice.Text = model.Point + "分";
                     txtlinkperson.Text = model.UserName;
+                    linkphone = model.UserPhone;
                     txtlinkphone.Text = SiteCommon.GetPhoneYinCang(model.UserPhone);
                     txtaddDetail.Text = "";
                     //显示可用车位信息.
@@ -463,6 +465,7 @@ namespace Park.Droid
                 txtprice.Text = ((int) parkmodel.price) + "分";
 
                 txtlinkperson.Text = parkmodel.link_person;
+                linkphone = parkmodel.add_mobileno;
                 txtlinkphone.Text = SiteCommon.GetPhoneYinCang(parkmodel.add_mobileno);
                 txtaddDetail.Text = parkmodel.note;
                 //显示可用车位信息.
@@ -477,14 +480,16 @@ namespace Park.Droid
             }
         }
 
-        /// <summary>
-        /// e.Error is not checked here; e.Result is read directly.
-        /// </summary>
         private void GetCarInfoCompleted(object sender, ParkWebService.GetCarInfoCompletedEventArgs e)
         {
+            if (e.Error != null)
+            {
+                ShowToast(e.Error.Message, ToastLength.Short);
+                return;
+            }
             var result = e.Result;
 
-            var carmodel = JsonConvert.DeserializeObject<CarModel>(result);
+            var carmodel = string.IsNullOrEmpty(result) ? null : JsonConvert.DeserializeObject<CarModel>(result);
             if (carmodel != null)
             {
                 string strcarinfo = carmodel.Color + "     " + carmodel.Brand;
@@ -518,7 +523,8 @@ namespace Park.Droid
                 SetContent(listview = new ListView(this));
                 Caption = "选择车辆";
                 carId = Intent.GetIntExtra("CarId", 0);
-                var json = Intent.GetStringExtra("Json");
+                // No car list yet (still loading or its request failed) shows an empty picker.
+                var json = Intent.GetStringExtra("Json") ?? "[]";
                 var adapter = new ListAdapter<CarModel>(this, Resource.Layout.carlist,
                                                         JsonConvert.DeserializeObject<List<CarModel>>(json));
                 adapter.ItemBound += ItemBound;

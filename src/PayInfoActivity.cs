@@ -159,13 +159,20 @@ namespace Park.Droid
                     // The int cast truncates the commission, so 2.9 shows as "2分".
                     txt_pay_pushmoney.Text = (int)item.Push_Money + "分";
 
-                    // This is a blocking call inside the completion handler. The UI waits until
-                    // the service replies.
-                    var balance = parkwebservice.GetUserBalance(Shared.Id);
+                    // The balance is fetched without blocking the UI and shown when it arrives.
+                    parkwebservice.GetUserBalanceCompleted += (s, be) =>
+                    {
+                        if (be.Error != null)
+                        {
+                            ShowToast(be.Error.Message);
+                            return;
+                        }
+                        txt_pay_balance.Text = be.Result.ToString();
+                    };
+                    parkwebservice.GetUserBalanceAsync(Shared.Id);
                     // This amount goes to Order_PayAsync. For price 10 and Push_Money 2, 12 is
                     // charged.
                     paybalance = item.price + item.Push_Money;
-                    txt_pay_balance.Text = balance.ToString();
 
                     paymoney =  item.price + item.Push_Money;
                     // A negative total shows as 0. For example, price 5 and Push_Money -8 display

@@ -83,6 +83,7 @@ namespace Park.Droid
                 .SetPositiveButton("确定", (object send, DialogClickEventArgs even) =>
                 {
                     Loading.Show();
+                    pws.AddTiXianCompleted -= new Park.Droid.ParkWebService.AddTiXianCompletedEventHandler(pws_AddTiXianCompleted);
                     pws.AddTiXianCompleted += new Park.Droid.ParkWebService.AddTiXianCompletedEventHandler(pws_AddTiXianCompleted);
                     pws.AddTiXianAsync(Shared.Id, Shared.Mobile, type, txtcard_no.Text, txt_uname.Text, decimal.Parse(txt_money.Text));
 

@@ -87,6 +87,8 @@ namespace Park.Droid.Tests
             Assert.Equal(leave.ToString("yyyy-MM-dd HH:mm"), Text(Resource.Id.txtleavetime));
             Assert.Equal("10分", Text(Resource.Id.txtprice));
             Assert.Equal("138****0001", Text(Resource.Id.txtlinkphone));
+            Device.Tap(Resource.Id.btnCarCall);
+            Assert.Equal("tel:13800000001", Device.SentIntents.Last().Data.ToString());
             Assert.Equal("白色     大众", Text(Resource.Id.txtcarInfo));
             Assert.Equal("京B22222", Text(Resource.Id.txtcarno));
             Assert.Equal("赵先生", Text(Resource.Id.txtcarlinkperson));
@@ -147,6 +149,8 @@ namespace Park.Droid.Tests
             TapMarker(t => t.StartsWith("管理员@北京市东城区王府井"));
             Top<ParkActivity>();
             Assert.Equal("139****0001", Text(Resource.Id.txtlinkphone));
+            Device.Tap(Resource.Id.btnCarCall);
+            Assert.Equal("tel:13911110001", Device.SentIntents.Last().Data.ToString());
             Assert.Equal("王府井地下停车场", Text(Resource.Id.txtcarInfo));
             Assert.Equal("10分", Text(Resource.Id.txtprice));
             Device.Type(Resource.Id.txtcarlinkperson, "张先生");
@@ -156,6 +160,13 @@ namespace Park.Droid.Tests
             var order = (JObject)JArray.Parse(Ws.GetOrderListNow(Buyer)).Single();
             Assert.Equal(101, (int)order["park_uid"]);
             Assert.Equal("停车场", (string)order["type"]);
+
+            // No server: the car list fails, and the car picker opens empty.
+            Environment.SetEnvironmentVariable("PARK_SERVICE_URL", "http://127.0.0.1:" + FreePort() + "/ParkWebService.asmx");
+            Device.Start(typeof(ParkActivity), new Intent().PutExtra("usertype", "管理员").PutExtra("parkid", 101));
+            Device.Tap(Resource.Id.btnSelectedCar);
+            Assert.Equal("选择车辆", Text(Resource.Id.TxtCaptionView));
+            Assert.Equal(0, List().ChildCount);
         }
 
         [Fact]
@@ -285,6 +296,21 @@ namespace Park.Droid.Tests
             Assert.Equal("车位被占", Text(Resource.Id.txt_tousu_note));
             Assert.Equal("处理中", Text(Resource.Id.txt_tousu_state));
             Assert.False(Device.Find<Button>(Resource.Id.btn_tousu).Enabled);
+
+            // A complaint that failed on the network and is sent again is answered once.
+            Open<OrderTousuActivity>(unpaid);
+            Device.Type(Resource.Id.txt_tousu_note, "车位被占");
+            int port = new Uri(Server.Url).Port;
+            Server.Dispose();
+            Device.Tap(Resource.Id.btn_tousu);
+            Top<OrderTousuActivity>();
+            using (ParkServer.Host.Start(port, System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "seed.json")))
+            {
+                int toasts = Device.Toasts.Count, details = Device.Activities.Count(a => a is OrderDetailActivity);
+                Device.Tap(Resource.Id.btn_tousu);
+                Assert.Equal(toasts + 1, Device.Toasts.Count);
+                Assert.Equal(details + 1, Device.Activities.Count(a => a is OrderDetailActivity));
+            }
         }
 
         [Fact]

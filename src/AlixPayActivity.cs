@@ -72,33 +72,38 @@ namespace Park.Droid
 
 				var packageInfo = PackageManager.GetPackageArchiveInfo(filename, PackageInfoFlags.MetaData);
 				//检查更新
-				var wc = new WebClient();
-				string downloadUrl = null;
-
-				UpdateApkJson UpdateaApkj = new UpdateApkJson();
-				Data datamm = new Data();
-				datamm.version = packageInfo.VersionName;
-                UpdateaApkj.data = datamm;
-
-                string postData = Newtonsoft.Json.JsonConvert.SerializeObject(UpdateaApkj);
-				var dic = new System.Collections.Specialized.NameValueCollection();
-				dic.Add("requestData", postData);
-
-				var resultValues = wc.UploadValues(new Uri("https://msp.alipay.com/x.htm"), dic);
-				var resultString = Encoding.UTF8.GetString(resultValues);
-				var result = Newtonsoft.Json.JsonConvert.DeserializeObject<UpdateApkJsonResult>(resultString);
-
-				downloadUrl = result.needUpdate ? result.updateUrl : null;
-				if (downloadUrl != null)
+				// The update check and download run on a worker thread, off the UI thread; the installer
+				// is opened back on the UI thread.
+				new System.Threading.Thread(() =>
 				{
-					byte[] data = wc.DownloadData(new Uri(downloadUrl));
-					File.WriteAllBytes(filename, data);
-				}
+					var wc = new WebClient();
+					string downloadUrl = null;
 
-				var intent = new Intent(Intent.ActionView);
-				intent.SetDataAndType(Android.Net.Uri.FromFile(new Java.IO.File(filename)), "application/vnd.android.package-archive");
+					UpdateApkJson UpdateaApkj = new UpdateApkJson();
+					Data datamm = new Data();
+					datamm.version = packageInfo.VersionName;
+					UpdateaApkj.data = datamm;
 
-				StartActivity(intent);
+					string postData = Newtonsoft.Json.JsonConvert.SerializeObject(UpdateaApkj);
+					var dic = new System.Collections.Specialized.NameValueCollection();
+					dic.Add("requestData", postData);
+
+					var resultValues = wc.UploadValues(new Uri("https://msp.alipay.com/x.htm"), dic);
+					var resultString = Encoding.UTF8.GetString(resultValues);
+					var result = Newtonsoft.Json.JsonConvert.DeserializeObject<UpdateApkJsonResult>(resultString);
+
+					downloadUrl = result.needUpdate ? result.updateUrl : null;
+					if (downloadUrl != null)
+					{
+						byte[] data = wc.DownloadData(new Uri(downloadUrl));
+						File.WriteAllBytes(filename, data);
+					}
+
+					var intent = new Intent(Intent.ActionView);
+					intent.SetDataAndType(Android.Net.Uri.FromFile(new Java.IO.File(filename)), "application/vnd.android.package-archive");
+
+					RunOnUiThread(() => StartActivity(intent));
+				}).Start();
 			}
 			//安装完成，则支付
 			string orderInfo = getOrderInfo();

@@ -175,12 +175,19 @@ namespace Park.Droid
             if (adapguimo.GetItem(e.Position) == m[0])
             {
                 daycount = 0;
+                txtMonth.Text = System.DateTime.Now.ToString("MM") + "月    ";
+                txtyear.Text = System.DateTime.Now.ToString("yyyy") + "年";
                 return;
             }
-            if (m[1] == "01日")
+            if (m[1] == "01日" || adapguimo.GetItem(e.Position) == "01日")
             {
                 txtMonth.Text = System.DateTime.Now.AddMonths(1).ToString("MM") + "月    ";
                 txtyear.Text = System.DateTime.Now.AddMonths(1).ToString("yyyy") + "年";
+            }
+            else
+            {
+                txtMonth.Text = System.DateTime.Now.ToString("MM") + "月    ";
+                txtyear.Text = System.DateTime.Now.ToString("yyyy") + "年";
             }
             if (adapguimo.GetItem(e.Position) == m[1])
             {
@@ -277,7 +284,7 @@ namespace Park.Droid
                 this.ShowToast("请选择您所在的位置");
                 return false;
             }
-            if (string.IsNullOrEmpty(txtAddress.Text))
+            if (txtAddress.Tag == null)
             {
                 this.ShowToast("请选择您所在的位置");
                 return false;
@@ -331,6 +338,7 @@ namespace Park.Droid
             city = location.City;
             txtAddress.Tag = latLng;
             txtAddress.Text = location.AddrStr;
+            locationClient.Stop();
         }
 
         public void OnReceivePoi(BDLocation p0)

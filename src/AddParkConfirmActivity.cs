@@ -122,11 +122,16 @@ namespace Park.Droid
 				ShowToast ("请输入联系人");
 				return;
 			}
+			var car = myCars == null ? null : myCars.FirstOrDefault (m => m.Id == carId);
+			if (car == null) {
+				ShowToast ("还未添加车辆，请先添加您的车辆！");
+				return;
+			}
 			Loading.Show ();
 			var ws = new ParkWebService.ParkWebService ();
 			ws.AddPark1Completed += AddParkCompleted;
 			ws.AddPark1Async (Shared.Id, Shared.Mobile, carId, 
-				myCars.FirstOrDefault (m => m.Id == carId).Plate,
+				car.Plate,
 				Convert.ToDecimal (Intent.GetStringExtra ("TransferPrice")),
 			                  Intent.GetStringExtra ("Address"), (decimal)Intent.GetDoubleExtra ("Latitude", 0),
 			                  (decimal)Intent.GetDoubleExtra ("Longitude", 0),
@@ -167,7 +172,7 @@ namespace Park.Droid
 				Caption = "选择车辆";
 
 				carId = Intent.GetIntExtra ("CarId", 0);
-				string json = Intent.GetStringExtra ("Json");
+				string json = Intent.GetStringExtra ("Json") ?? "[]";
 				var adapter = new ListAdapter<CarModel> (this, Resource.Layout.MyCarItemView, JsonConvert.DeserializeObject<List<CarModel>> (json));
 				adapter.ItemBound += ItemBound;
 				listview.Adapter = adapter;

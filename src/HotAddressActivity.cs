@@ -82,7 +82,10 @@ namespace Park.Droid
             this.locationClient.RequestLocation();
             #endregion
 
-            bindHotAddList();//绑定热门区域列表 
+            if (!string.IsNullOrEmpty(Shared.MyCity))
+            {
+                bindHotAddList();//绑定热门区域列表 
+            }
         }
 
 
@@ -110,6 +113,7 @@ namespace Park.Droid
             var adapter = new ListAdapter<HotAddressModel>(this, Resource.Layout.HotAddressList, JsonConvert.DeserializeObject<List<HotAddressModel>>(e.Result));
             adapter.ItemBound += ItemBound;
             listview.Adapter = adapter;
+            listview.ItemClick -= ItemClick;
             listview.ItemClick += ItemClick;
         }
 
@@ -155,7 +159,7 @@ namespace Park.Droid
         {
             if (this.myloc == null)
             {
-                if (location == null)
+                if (location == null || string.IsNullOrEmpty(location.City))
                     return;
                 MyLocationData locData = new MyLocationData.Builder().
                                 Latitude(location.Latitude).

@@ -364,6 +364,7 @@ namespace Park.Droid
         {
             if (e.Error != null)
             {
+                Loading.Hide();
                 ShowToast(e.Error.Message);
                 return;
             }
@@ -489,13 +490,13 @@ namespace Park.Droid
                     {
                         parkid = int.Parse(sinstrvalue.Split(',')[0]);
                     }
-                    int timevalue = 0, iconvalue = 0;
+                    int timevalue = 0, iconvalue = Resource.Drawable.parking1;
                     if (!string.IsNullOrEmpty(sinstrvalue.Split(',')[3]))
                     {
                         timevalue = int.Parse(sinstrvalue.Split(',')[3]);
 
                         // Icon buckets by minutes until the spot is freed: ≤15, 16–30, 31–45,
-                        // 46–60, over 60. A record with an empty minutes field keeps icon 0.
+                        // 46–60, over 60. A record with an empty minutes field counts as 0 minutes.
                         if (timevalue <= 15)
                         {
                             iconvalue = Resource.Drawable.parking1;

@@ -50,6 +50,7 @@ namespace Park.Droid
             if (Shared.Type == UserType.VIPUser)
             {
                 Loading.Show();
+                parkwebservice.GetCarCountCompleted -= parkwebservice_GetCarCountCompleted;
                 parkwebservice.GetCarCountCompleted +=new GetCarCountCompletedEventHandler(parkwebservice_GetCarCountCompleted);
                 parkwebservice.GetCarCountAsync(Shared.Id);//获取我的车位数
             }

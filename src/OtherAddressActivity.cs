@@ -104,8 +104,9 @@ namespace Park.Droid
             frmMyLocation.Click += (o, e) =>
               {
                   // Every tap creates and starts a new client that polls every 5000 ms in bd09ll
-                  // coordinates. Clients from earlier taps are not kept once locationClient is
-                  // replaced.
+                  // coordinates. The client of an earlier tap is stopped before it is replaced.
+                  if (locationClient != null)
+                      locationClient.Stop();
                   locationClient = new Com.Baidu.Location.LocationClient(this)
                   {
                       LocOption = new Com.Baidu.Location.LocationClientOption()
@@ -205,8 +206,10 @@ namespace Park.Droid
 
         protected override void OnDestroy()
         {
-            // The POI search instance is released here. The location client is not.
+            // The POI search instance and the location client are released here.
             poiSearch.Destroy();
+            if (locationClient != null)
+                locationClient.Stop();
             base.OnDestroy();
         }
 

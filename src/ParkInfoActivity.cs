@@ -46,6 +46,7 @@ namespace Park.Droid
                     .SetPositiveButton("确定", delegate
                     {
                         Loading.Show();
+                        pws.CanelParkCompleted -= pws_CanelParkCompleted;
                         pws.CanelParkCompleted += new ParkWebService.CanelParkCompletedEventHandler(pws_CanelParkCompleted);
                         pws.CanelParkAsync(parkid);
                     }).SetNegativeButton("取消", delegate { }).Create();
@@ -120,6 +121,11 @@ namespace Park.Droid
 
         void GetCarInfoCompleted(object sender, Park.Droid.ParkWebService.GetCarInfoCompletedEventArgs e)
         {
+            if (e.Error != null)
+            {
+                ShowToast(e.Error.Message);
+                return;
+            }
             var result = e.Result;
             var model = JsonConvert.DeserializeObject<CarModel>(result);
             // An empty or "null" body deserializes to null, which leaves the car fields as they

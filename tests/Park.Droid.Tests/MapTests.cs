@@ -119,6 +119,11 @@ namespace Park.Droid.Tests
             Device.Marker(0);
             Device.MapClick(Lat, Lng);
             Assert.Null(Device.Map.ShownInfoWindow);
+
+            // The service down: the spot's details fail, and the loading closes with the error.
+            Server.Dispose();
+            Device.Marker(Device.Map.Markers.ToList().FindIndex(m => m.ZIndex == id));
+            Assert.DoesNotContain(Device.Dialogs, d => d is FrameActivity.LoadingDialog);
         }
 
         [Fact]
@@ -221,6 +226,15 @@ namespace Park.Droid.Tests
         [Fact]
         public void HotAreasListShowsTheCityAreas()
         {
+            // Opened before any city is known: the list waits for a fix that names one.
+            Launch();
+            Device.Start(typeof(HotAddressActivity));
+            Device.SetLocation(Lat, Lng, null, null, null, null);
+            Device.RunUntilIdle();
+            Device.SetLocation(Lat, Lng, "北京市", "北京市", "东城区", "北京市东城区王府井大街");
+            Device.RunUntilIdle();
+            Assert.Equal(3, Device.Find<ListView>(Resource.Id.listview).ChildCount);
+
             OpenMap();
             Device.Start(typeof(HotAddressActivity));
             Top<HotAddressActivity>();

@@ -102,11 +102,8 @@ namespace Park.Droid.Tests
         [Fact]
         public void PublishRules_EachIsRefusedWithItsToast()
         {
-            Device.SetLocation(39.915, 116.404, "北京市", "北京市", "东城区", "北京市东城区王府井大街1号");
             SignIn("13900000000");
-            Device.Start(typeof(AddParkActivity));      // not VIP: the amount is the user's to fill
-            Device.Tap(Resource.Id.btnOther);           // the picker stops the location updates
-            Device.Back();
+            Device.Start(typeof(AddParkActivity));      // not VIP: the amount is the user's to fill; no fix yet
             string Next()
             {
                 Device.Tap(Resource.Id.txtheadright);
@@ -122,6 +119,9 @@ namespace Park.Droid.Tests
             Device.Type(Resource.Id.txtAddress, "");
             Assert.Equal("请选择您所在的位置", Next());
             Device.Type(Resource.Id.txtAddress, "王府井");
+            Assert.Equal("请选择您所在的位置", Next());  // no fix to place the typed address
+            Device.SetLocation(39.915, 116.404, "北京市", "北京市", "东城区", "北京市东城区王府井大街1号");
+            Device.RunUntilIdle();
             Assert.Equal("请输入车位数量", Next());
             Device.Type(Resource.Id.txtAmount, "1");
             Assert.Equal("请输入转让积分", Next());
@@ -130,6 +130,11 @@ namespace Park.Droid.Tests
                 Device.Type(Resource.Id.txtTransferPrice, points);
                 Assert.Equal(toast, Next());
             }
+            Device.Type(Resource.Id.txtPrice, "5");
+            Device.Tap(Resource.Id.txtheadright);
+            Device.Type(Resource.Id.lay_car_contacts, "张先生");
+            Device.Tap(Resource.Id.frame_caption_right); // the user has no car
+            Assert.Equal("还未添加车辆，请先添加您的车辆！", Device.Toasts.Last());
             Assert.Empty(JArray.Parse(Ws.GetParkingParkList(Me)));
         }
 
@@ -150,6 +155,17 @@ namespace Park.Droid.Tests
             Device.Tap(Resource.Id.alert_apply_btnfailurepark);
             Assert.Equal("还未添加车辆，请先添加您的车辆！", Device.Toasts.Last());
             Top<AddCarActivity>();
+
+            // With a car, each tap in my spots opens one publishing screen.
+            Assert.Equal("success", Ws.AddCar(Me, "13900000000", "大众", "白色", "京N12345", 0, "张三", null));
+            Device.Back();
+            MySpots();
+            Device.Tap(Resource.Id.rightbtnText);
+            Device.Back();
+            Device.Tap(Resource.Id.rightbtnText);
+            Top<AddParkActivity>();
+            Device.Back();
+            Top<MyParkingActivity>();
         }
 
         // Through the user centre to my spots.

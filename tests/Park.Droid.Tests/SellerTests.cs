@@ -151,6 +151,7 @@ namespace Park.Droid.Tests
 
             MakeVip(Me);
             Device.Reset();                             // the next start reads the user anew
+            Device.SetLocation(39.915, 116.404, "北京市", "北京市", "东城区", "北京市东城区王府井大街1号");
             Launch();
             Device.Tap(Resource.Id.alert_apply_btnfailurepark);
             Assert.Equal("还未添加车辆，请先添加您的车辆！", Device.Toasts.Last());

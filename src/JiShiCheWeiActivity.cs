@@ -29,6 +29,7 @@ namespace Park.Droid
         /// </summary>
         private LocationClient locationClient;
         private bool showtog = false;
+        private bool listReloaded = false;
         private bool isFirstLocation = true;
         private MapView mapView;
         private BaiduMap map;
@@ -556,9 +557,11 @@ namespace Park.Droid
             base.OnResume();
 
             mapView.OnResume();
-            // Every return to the screen reloads the list, including the return after choosing a
-            // city.
-            bindParkList(true);
+            // Every return to the screen reloads the list, except the return after choosing a city
+            // or address, which OnActivityResult has reloaded already.
+            if (!listReloaded)
+                bindParkList(true);
+            listReloaded = false;
         }
 
         protected override void OnPause()
@@ -603,6 +606,7 @@ namespace Park.Droid
                     city = data.GetStringExtra("city");
 
                     bindParkList(true);
+                    listReloaded = true;
 
                     Console.WriteLine("Latitude:{0},Longitude:{1}", point.Latitude, point.Longitude);
                 }

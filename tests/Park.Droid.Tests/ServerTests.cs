@@ -45,7 +45,7 @@ namespace Park.Droid.Tests
             Assert.Equal(new[] { later }, Ids(0, 61, 500));
             var rec = Ws.GetParkListByTimeAndArea(15, 30, "39.915,116.404", "北京市", 100).Split(',');
             Assert.Equal(new[] { inWindow.ToString(), "39.915", "116.404" }, rec.Take(3));
-            Assert.InRange(int.Parse(rec[3]), 24, 25);
+            Assert.InRange(int.Parse(rec[3]), 23, 25);   // the leave time is kept to the minute
             Assert.Equal("", Ws.GetParkListByTimeAndArea(0, 0, "", "北京市", 500));
             Order(inWindow, User("13800000002"));
             Assert.DoesNotContain(inWindow, Ids(15, 30, 500));

@@ -78,7 +78,7 @@ namespace Park.Droid
         void listview_ItemClick1(object sender, AdapterView.ItemClickEventArgs e)
         {
             var list = listview.Adapter as ListAdapter<OrderModel>;
-            var intent = new Intent(this, typeof(OrderDetail_ParkA_ctivity));
+            var intent = new Intent(this, typeof(OrderDetail_ParkActivity));
             intent.PutExtra("orderid", list[e.Position].Id);
             StartActivity(intent);
         }

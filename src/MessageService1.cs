@@ -146,7 +146,7 @@ namespace Park.Droid
                     switch (m.target_page)
                     {
                         case "parkorder":
-                            Intent intent1 = new Intent(this, typeof(OrderDetail_ParkA_ctivity));
+                            Intent intent1 = new Intent(this, typeof(OrderDetail_ParkActivity));
                             // The order id is attached only when page_param is numeric. Otherwise
                             // the detail screen receives order id 0 and no message id, so the
                             // message is not marked read.

@@ -260,7 +260,7 @@ namespace Park.Droid.Tests
             Assert.Equal("王府井大街7号", Row(0, Resource.Id.tvAddress));
             Device.Item(View.NoId, 0);
 
-            Top<OrderDetail_ParkA_ctivity>();
+            Top<OrderDetail_ParkActivity>();
             Assert.Equal("李先生", Text(Resource.Id.txt_od_maiPerson));
             Assert.Equal("138****0002", Text(Resource.Id.txt_od_maiPhone));
             Assert.Equal("黑色     本田    京B1", Text(Resource.Id.txt_od_maicar));
@@ -287,7 +287,7 @@ namespace Park.Droid.Tests
             for (int i = 0; i < 50 && Device.Notifications.Count == 0; i++) System.Threading.Thread.Sleep(100);   // the service's poll runs on its own thread
             Assert.Single(Device.Notifications);
             Device.Notify(0);
-            Top<OrderDetail_ParkA_ctivity>();
+            Top<OrderDetail_ParkActivity>();
             Assert.Equal("李先生", Text(Resource.Id.txt_od_maiPerson));
             Assert.Equal("已读", (string)JArray.Parse(Ws.GetMessageListByUID(Me)).Single()["state"]);
         }

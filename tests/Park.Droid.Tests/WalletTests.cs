@@ -217,7 +217,7 @@ namespace Park.Droid.Tests
             var info = Top<MessageInfoActivity>();
             Assert.Equal((string)unread[0]["body"], Text(Resource.Id.txtMessageBody));
             Device.Notify(1);
-            var detail = Top<OrderDetail_ParkA_ctivity>();
+            var detail = Top<OrderDetail_ParkActivity>();
             Assert.Equal((booked, (int)unread[1]["Id"]), (detail.Intent.GetIntExtra("orderid", 0), detail.Intent.GetIntExtra("messageid", 0)));
             Assert.Equal("[]", Ws.GetMessageWeiDuByUID(Me));
         }

@@ -12,7 +12,7 @@ namespace Park.Droid
     /// the current user is the buyer or the seller of that order.
     /// </summary>
     [Activity]
-	public class OrderDetail_ParkA_ctivity:FrameActivity
+	public class OrderDetail_ParkActivity:FrameActivity
 	{
         ParkWebService.ParkWebService pws = new ParkWebService.ParkWebService();
         private AlertDialog alertDialog;

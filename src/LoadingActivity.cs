@@ -87,14 +87,14 @@ namespace Park.Droid
                     if (alertDialog == null)
                         alertDialog = new AlertDialog.Builder(Context)
                             .SetTitle("提示").SetMessage("您的APP不是最新版本，是否下载最新版本？")
-                            .SetPositiveButton("下载", (param0, param1) =>
+                            .SetPositiveButton("下载", (s, clickArgs) =>
                             {
                                 var uri = Android.Net.Uri.Parse("http://download.example/com.park.droid-Signed.apk");
                                 var intent = new Intent(Intent.ActionView, uri);
                                 intent.SetData(uri);
                                 Context.StartActivity(intent);
                             })
-                            .SetNegativeButton("取消", (param0, param1) =>
+                            .SetNegativeButton("取消", (s, clickArgs) =>
                             {
                                 if (!string.IsNullOrEmpty(Shared.Mobile))
                                 {

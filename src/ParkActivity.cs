@@ -108,7 +108,7 @@ namespace Park.Droid
             txtfinishcount.Text = Shared.reputation + "";
 
             var btnSelectedCar = FindViewById(Resource.Id.btnSelectedCar);
-            btnSelectedCar.Click += (param0, param1) =>
+            btnSelectedCar.Click += (sender, e) =>
                 {
                     var intent = new Intent(this, typeof(MyCarListActivity));
                     intent.PutExtra("CarId", carId);
@@ -143,7 +143,7 @@ namespace Park.Droid
             btnLink.Click += btnThis_Click;
 
             var btnPhoneCall = this.FindViewById(Resource.Id.btnCarCall);
-            btnPhoneCall.Click += (param0, param1) =>
+            btnPhoneCall.Click += (sender, e) =>
                 {
                     var call = linkphone;
                     var uri = Android.Net.Uri.Parse("tel:" + call);
@@ -155,7 +155,7 @@ namespace Park.Droid
 
             //打开时间选择器
             var lledittime = FindViewById(Resource.Id.lledittime);
-            lledittime.Click += (param0, param1) =>
+            lledittime.Click += (sender, e) =>
                 {
                     var dt = DateTime.Now;
                     var dialog = new TimePickerDialog(this, TimeChanged, dt.Hour, dt.Minute, true);

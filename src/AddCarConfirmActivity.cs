@@ -125,7 +125,7 @@ namespace Park.Droid
 						intent.PutExtra (MediaStore.ExtraOutput, outputUri);
 						StartActivityForResult (intent, 1);
 					})
-					.SetPositiveButton ("相册", (sender1, clickArgs) => {
+					.SetPositiveButton ("相册", (s, clickArgs) => {
 						Intent intent = new Intent ();
 						intent.SetType ("image/*");
 						intent.SetAction (Intent.ActionGetContent);

@@ -49,9 +49,9 @@ namespace Park.Droid
         string province, area, city;
 
         Spinner spinDay;
-        ArrayAdapter<string> adapguimo;
+        ArrayAdapter<string> adapday;
 
-        static string[] m = new string[] {
+        static string[] days = new string[] {
             System.DateTime.Now.ToString("dd") +"日",
             System.DateTime.Now.AddDays(1).ToString("dd") +"日",
             System.DateTime.Now.AddDays(2).ToString("dd") +"日",
@@ -67,9 +67,9 @@ namespace Park.Droid
             txtNext.Text = "下一步";
             txtNext.Click += Next;
             spinDay = FindViewById<Spinner>(Resource.Id.spinDay);
-            adapguimo = new ArrayAdapter<string>(this, Resource.Layout.DayTextView, m);
-            adapguimo.SetDropDownViewResource(Android.Resource.Layout.SimpleSpinnerDropDownItem);
-            this.spinDay.Adapter = adapguimo;
+            adapday = new ArrayAdapter<string>(this, Resource.Layout.DayTextView, days);
+            adapday.SetDropDownViewResource(Android.Resource.Layout.SimpleSpinnerDropDownItem);
+            this.spinDay.Adapter = adapday;
             spinDay.ItemSelected += spinDay_ItemSelected;
 
             locationClient = new LocationClient(this)
@@ -172,14 +172,14 @@ namespace Park.Droid
 
         void spinDay_ItemSelected(object sender, AdapterView.ItemSelectedEventArgs e)
         {
-            if (adapguimo.GetItem(e.Position) == m[0])
+            if (adapday.GetItem(e.Position) == days[0])
             {
                 daycount = 0;
                 txtMonth.Text = System.DateTime.Now.ToString("MM") + "月    ";
                 txtyear.Text = System.DateTime.Now.ToString("yyyy") + "年";
                 return;
             }
-            if (m[1] == "01日" || adapguimo.GetItem(e.Position) == "01日")
+            if (days[1] == "01日" || adapday.GetItem(e.Position) == "01日")
             {
                 txtMonth.Text = System.DateTime.Now.AddMonths(1).ToString("MM") + "月    ";
                 txtyear.Text = System.DateTime.Now.AddMonths(1).ToString("yyyy") + "年";
@@ -189,11 +189,11 @@ namespace Park.Droid
                 txtMonth.Text = System.DateTime.Now.ToString("MM") + "月    ";
                 txtyear.Text = System.DateTime.Now.ToString("yyyy") + "年";
             }
-            if (adapguimo.GetItem(e.Position) == m[1])
+            if (adapday.GetItem(e.Position) == days[1])
             {
                 daycount = 1;
             }
-            if (adapguimo.GetItem(e.Position) == m[2])
+            if (adapday.GetItem(e.Position) == days[2])
             {
                 daycount = 2;
             }

@@ -79,12 +79,12 @@ namespace Park.Droid
 					var wc = new WebClient();
 					string downloadUrl = null;
 
-					UpdateApkJson UpdateaApkj = new UpdateApkJson();
-					Data datamm = new Data();
-					datamm.version = packageInfo.VersionName;
-					UpdateaApkj.data = datamm;
+					UpdateApkJson updateApkJson = new UpdateApkJson();
+					Data updateData = new Data();
+					updateData.version = packageInfo.VersionName;
+					updateApkJson.data = updateData;
 
-					string postData = Newtonsoft.Json.JsonConvert.SerializeObject(UpdateaApkj);
+					string postData = Newtonsoft.Json.JsonConvert.SerializeObject(updateApkJson);
 					var dic = new System.Collections.Specialized.NameValueCollection();
 					dic.Add("requestData", postData);
 
@@ -246,9 +246,9 @@ namespace Park.Droid
 	internal class MyHandler : Android.OS.Handler
 	{
 		Context mycon; int orderid;
-		public MyHandler(Context contex, int oid)
+		public MyHandler(Context context, int oid)
 		{
-			mycon = contex;
+			mycon = context;
 			orderid = oid;
 			Android.Util.Log.Debug("ddddddd", "oid" + orderid);
 		}

@@ -33,7 +33,7 @@ namespace Park.Droid
 
 			var btnAddcar = FindViewById<TextView> (Resource.Id.frame_caption_right);
 			btnAddcar.Text = "添加车辆";
-			btnAddcar.Click += OpenFailurePark;
+			btnAddcar.Click += OpenAddCar;
 
 			Loading.Show ();			
 			pws.GetCarListStrCompleted += GetCarListStrCompleted;
@@ -105,7 +105,7 @@ namespace Park.Droid
 
 		}
 
-		private void OpenFailurePark (object sender, EventArgs e)
+		private void OpenAddCar (object sender, EventArgs e)
 		{
 			StartActivity (typeof(AddCarActivity));
 		}

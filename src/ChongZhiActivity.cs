@@ -93,15 +93,15 @@ namespace Park.Droid
                 // button.
                 if (paytype == "支付宝")
                 {
-                    Android.App.AlertDialog ad1 = new Android.App.AlertDialog.Builder(this).SetTitle("提示").SetMessage("暂不支持支付宝支付！")
+                    Android.App.AlertDialog dialog = new Android.App.AlertDialog.Builder(this).SetTitle("提示").SetMessage("暂不支持支付宝支付！")
                            .SetNegativeButton("我知道了", delegate { }).Create();
-                    ad1.Show();
+                    dialog.Show();
                 }
                 if (paytype == "微信支付")
                 {
-                    Android.App.AlertDialog ad1 = new Android.App.AlertDialog.Builder(this).SetTitle("提示").SetMessage("暂不支持微信支付！")
+                    Android.App.AlertDialog dialog = new Android.App.AlertDialog.Builder(this).SetTitle("提示").SetMessage("暂不支持微信支付！")
                             .SetNegativeButton("我知道了", delegate { }).Create();
-                    ad1.Show();
+                    dialog.Show();
                 }
             };
         }

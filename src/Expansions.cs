@@ -60,11 +60,11 @@ namespace Park.Droid
         public static Char SpellOfChar(this string str)
         {
             var ch = str.FirstOrDefault();
-            byte[] array = DBCSEncoding.GetDBCSEncoding("gb2312").GetBytes(ch.ToString());
-            if (array.Length < 2)
+            byte[] bytes = DBCSEncoding.GetDBCSEncoding("gb2312").GetBytes(ch.ToString());
+            if (bytes.Length < 2)
                 return ch;
-            ushort num = (ushort)(array[0] << 8);
-            num += (ushort)array[1];
+            ushort code = (ushort)(bytes[0] << 8);
+            code += (ushort)bytes[1];
             ushort[] table = new ushort[] {
 				45217, 45253, 45761, 46318, 46826, 47010, 47297, 47614, 48119, 48119,
 				49062, 49324, 49896, 50371, 50614, 50622, 50906, 51387, 51446, 52218,
@@ -72,7 +72,7 @@ namespace Park.Droid
 			};
             for (var i = 0; i < 26; i++)
             {
-                if (num.Between((ushort)(table[i] - 1), table[i + 1]))
+                if (code.Between((ushort)(table[i] - 1), table[i + 1]))
                 {
                     return (Char)(65 + i);
                 }

@@ -24,12 +24,12 @@ namespace Park.Droid
         {
             base.InitializeComponent();
 
-            ColorDrawable blackdw = new ColorDrawable(Color.Transparent);
+            ColorDrawable transparent = new ColorDrawable(Color.Transparent);
             SetContent(listview = new ListView(this)
             {
                 VerticalScrollBarEnabled = false,
-                Divider = blackdw,
-                Selector = blackdw,
+                Divider = transparent,
+                Selector = transparent,
             });
             Caption = "历史订单";
             parkid = Intent.GetIntExtra("parkid", 0);
@@ -55,10 +55,10 @@ namespace Park.Droid
                 ShowToast(e.Error.Message);
                 return;
             }
-            var list = new ListAdapter<OrderModel>(this, Resource.Layout.OrdersItem, JsonConvert.DeserializeObject<List<OrderModel>>(e.Result));
-            list.ItemBound += ItemBound;
-            listview.Adapter = list;
-            listview.ItemClick += listview_ItemClick1;
+            var adapter = new ListAdapter<OrderModel>(this, Resource.Layout.OrdersItem, JsonConvert.DeserializeObject<List<OrderModel>>(e.Result));
+            adapter.ItemBound += ItemBound;
+            listview.Adapter = adapter;
+            listview.ItemClick += listview_ParkOrderClick;
         }
         private int parkid;
         private void pws_GetOrderListHistoryCompleted(object sender, GetOrderListHistoryCompletedEventArgs e)
@@ -69,24 +69,24 @@ namespace Park.Droid
                 ShowToast(e.Error.Message);
                 return;
             }
-            var list = new ListAdapter<OrderModel>(this, Resource.Layout.OrdersItem, JsonConvert.DeserializeObject<List<OrderModel>>(e.Result));
-            list.ItemBound += ItemBound;
-            listview.Adapter = list;
+            var adapter = new ListAdapter<OrderModel>(this, Resource.Layout.OrdersItem, JsonConvert.DeserializeObject<List<OrderModel>>(e.Result));
+            adapter.ItemBound += ItemBound;
+            listview.Adapter = adapter;
             listview.ItemClick += listview_ItemClick;
         }
 
-        void listview_ItemClick1(object sender, AdapterView.ItemClickEventArgs e)
+        void listview_ParkOrderClick(object sender, AdapterView.ItemClickEventArgs e)
         {
-            var list = listview.Adapter as ListAdapter<OrderModel>;
+            var adapter = listview.Adapter as ListAdapter<OrderModel>;
             var intent = new Intent(this, typeof(OrderDetail_ParkActivity));
-            intent.PutExtra("orderid", list[e.Position].Id);
+            intent.PutExtra("orderid", adapter[e.Position].Id);
             StartActivity(intent);
         }
         void listview_ItemClick(object sender, AdapterView.ItemClickEventArgs e)
         {
-            var list = listview.Adapter as ListAdapter<OrderModel>;
+            var adapter = listview.Adapter as ListAdapter<OrderModel>;
             var intent = new Intent(this, typeof(OrderDetailActivity));
-            intent.PutExtra("orderid", list[e.Position].Id);
+            intent.PutExtra("orderid", adapter[e.Position].Id);
             StartActivity(intent);
         }
 
@@ -100,29 +100,29 @@ namespace Park.Droid
             var address = v.FindViewById<TextView>(Resource.Id.tvAddress);
             address.Text = m.Address;
             var state = v.FindViewById<TextView>(Resource.Id.tvState);
-            var express = "";
+            var statestr = "";
             switch (m.order_state)
             {
                 case 0:
-                    express = "新增加";
+                    statestr = "新增加";
                     break;
                 case 1:
-                    express = "交易创建";
+                    statestr = "交易创建";
                     break;
                 case 2:
-                    express = "交易完成";
+                    statestr = "交易完成";
                     break;
                 case 3:
-                    express = "交易异常";
+                    statestr = "交易异常";
                     break;
                 case 4:
-                    express = "交易取消";
+                    statestr = "交易取消";
                     break;
                 case 5:
-                    express = "已过期";
+                    statestr = "已过期";
                     break;
             }
-            state.Text = express;
+            state.Text = statestr;
         }
     }
 }

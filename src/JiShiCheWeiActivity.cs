@@ -58,7 +58,7 @@ namespace Park.Droid
         string usertype;
         View tipInfoWindow;
         /// <summary>
-        /// Search radius in metres, kept in step with the spinner entries in m and with the zoom
+        /// Search radius in metres, kept in step with the spinner entries in ranges and with the zoom
         /// level chosen in spintype_ItemSelected.
         /// </summary>
         int fanwei = 500;
@@ -70,7 +70,7 @@ namespace Park.Droid
         /// Each entry must be a number followed by 米, because the selection handler strips 米 and
         /// parses the remainder as an int.
         /// </summary>
-        static string[] m =
+        static string[] ranges =
             new String[]{ "100米","200米","500米","1000米"};
         protected override void InitializeComponent()
         {
@@ -83,7 +83,7 @@ namespace Park.Droid
 
             #region 搜索条件
             spintype = FindViewById<Spinner>(Resource.Id.alert_visitor_spintype);
-            adapguimo = new ArrayAdapter<string>(this, Resource.Layout.spinner_item, m);
+            adapguimo = new ArrayAdapter<string>(this, Resource.Layout.spinner_item, ranges);
             adapguimo.SetDropDownViewResource(Android.Resource.Layout.SimpleSpinnerDropDownItem);
             spintype.Adapter = adapguimo;
             spintype.ItemSelected += spintype_ItemSelected;
@@ -223,12 +223,12 @@ namespace Park.Droid
                 Loading.Show();
                 tipInfoWindow = LayoutInflater.Inflate(Resource.Layout.render_station_info, null, false);
                 int id = e.P0.ZIndex;
-                string arry = e.P0.Title;
-                var arrs = arry.Split('@');
+                string title = e.P0.Title;
+                var arrs = title.Split('@');
                 selectParkid = id;
                 // The exact Title is compared before splitting, so an owner marker never falls
                 // into the six-field branch.
-                if (arry == "车主")
+                if (title == "车主")
                 {
                     usertype = "车主";
                     // Removing the handler before adding it keeps each tap from stacking another
@@ -351,9 +351,9 @@ namespace Park.Droid
             if (string.IsNullOrEmpty(e.Result) || int.Parse(e.Result) == 0)
             {
                 ShowToast("还未添加车辆，请先添加您的车辆！");
-                Intent atent = new Intent(this, typeof(AddCarActivity));
+                Intent intent = new Intent(this, typeof(AddCarActivity));
                 Shared.ToPage = "AddPark";
-                StartActivity(atent);
+                StartActivity(intent);
             }
             else
             {
@@ -410,8 +410,8 @@ namespace Park.Droid
             showtog = show;
             Loading.Show();
             map.Clear();
-            parkwebservice.GetParkListByTimeAndAreaCompleted -= GetParkListByTimeAndLocationCompleted;
-            parkwebservice.GetParkListByTimeAndAreaCompleted += GetParkListByTimeAndLocationCompleted;
+            parkwebservice.GetParkListByTimeAndAreaCompleted -= GetParkListByTimeAndAreaCompleted;
+            parkwebservice.GetParkListByTimeAndAreaCompleted += GetParkListByTimeAndAreaCompleted;
             // The call uses the current mypoint, city and fanwei, so these must be set before any
             // reload.
             parkwebservice.GetParkListByTimeAndAreaAsync(beformin, min, mypoint, city, fanwei);
@@ -446,8 +446,8 @@ namespace Park.Droid
                         // The field order here must match the indices read in the marker click:
                         // address 1, lat 2, lng 3, Point 4, price 5. An @ inside the address would
                         // change the part count and the marker would no longer be recognised.
-                        string strwww = "管理员@" + item.address + "@" + latitude + "@" + longitude + "@" + item.Point + "@" + item.parking_price;
-                        map.AddOverlay(new MarkerOptions().InvokeZIndex(item.ID).InvokeTitle(strwww).InvokeIcon(Com.Baidu.Mapapi.Map.BitmapDescriptorFactory.FromResource(Resource.Drawable.parkingguan)).InvokePosition(new LatLng(latitude, longitude)));
+                        string title = "管理员@" + item.address + "@" + latitude + "@" + longitude + "@" + item.Point + "@" + item.parking_price;
+                        map.AddOverlay(new MarkerOptions().InvokeZIndex(item.ID).InvokeTitle(title).InvokeIcon(Com.Baidu.Mapapi.Map.BitmapDescriptorFactory.FromResource(Resource.Drawable.parkingguan)).InvokePosition(new LatLng(latitude, longitude)));
                     }
                 }
             }
@@ -458,7 +458,7 @@ namespace Park.Droid
         /// The result is @-separated records of id,lat,lng,minutes. An empty id falls back to the
         /// loop index, and an empty lat or lng falls back to 0 or 1.
         /// </summary>
-        void GetParkListByTimeAndLocationCompleted(object sender, GetParkListByTimeAndAreaCompletedEventArgs e)
+        void GetParkListByTimeAndAreaCompleted(object sender, GetParkListByTimeAndAreaCompletedEventArgs e)
         {
             if (e.Error != null)
             {

@@ -49,10 +49,10 @@ namespace Park.Droid
 
             AlertDialog alertDialog;
             public string nowvercode = "";
-            public MyCount(Activity Activity, long millisInFuture, long countDownInterval)
+            public MyCount(Activity activity, long millisInFuture, long countDownInterval)
                 : base(millisInFuture, countDownInterval)
             {
-                Context = Activity;
+                Context = activity;
             }
 
 

@@ -60,7 +60,7 @@ namespace Park.Droid
 
 		private void listview_ItemLongClick(object sender, AdapterView.ItemLongClickEventArgs e)
 		{
-			AlertDialog builder = new AlertDialog.Builder(this).SetTitle("提示").SetMessage("确认删除该消息记录？")
+			AlertDialog dialog = new AlertDialog.Builder(this).SetTitle("提示").SetMessage("确认删除该消息记录？")
 			.SetPositiveButton("确定", (object send, DialogClickEventArgs even) =>
 			{
 				var adapter = listview.Adapter as ListAdapter<MessageModel>;
@@ -75,7 +75,7 @@ namespace Park.Droid
 			{
 				return;
 			}).Create();
-			builder.Show();//显示对话框
+			dialog.Show();//显示对话框
 		}
 		void pws_DeleteMessByIDCompleted(object sender, ParkWebService.DeleteMessByIDCompletedEventArgs e)
 		{

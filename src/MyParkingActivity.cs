@@ -117,9 +117,9 @@ namespace Park.Droid
                 intent.PutExtra("parkid", parkid);
                 StartActivity(intent);
             }).SetNegativeButton("车位详情", delegate { 
-                Intent intent2 = new Intent(this, typeof(ParkInfoActivity));
-                intent2.PutExtra("parkid", adapter[e.Position].Id);
-                StartActivity(intent2);
+                Intent intent = new Intent(this, typeof(ParkInfoActivity));
+                intent.PutExtra("parkid", adapter[e.Position].Id);
+                StartActivity(intent);
             }).Create();
             dlg.Show();
         }

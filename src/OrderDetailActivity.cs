@@ -25,7 +25,7 @@ namespace Park.Droid
         DateTime arrivetime = new DateTime();
         int ostate = 0;
         string usertype="";
-        private void ct(object s,EventArgs e){
+        private void btncancel_Click(object s,EventArgs e){
             if (txtorderstate.Text == "交易完成") { ShowToast("交易已完成不能取消订单！"); return; }
             decimal price = 0;
             string newstr = "确定取消订单？";
@@ -39,8 +39,8 @@ namespace Park.Droid
                 // whole number: a price of 12.3 gives 2.46, truncated to 2, plus 1 for the
                 // remainder, so 3 points.
                 int returnvalue = (int)tempdec / 1;//这里一定要注意啊 无理数无需四舍五入只 需整数位上加一 其他位上全部变为0
-                double zhenshu = tempdec % 1;
-                if (zhenshu > 0)
+                double xiaoshu = tempdec % 1;
+                if (xiaoshu > 0)
                     returnvalue = returnvalue + 1;
                 price = returnvalue;
 
@@ -117,7 +117,7 @@ namespace Park.Droid
             btndaohang.Click+=delegate {
 
             };
-            btncancel.Click +=new EventHandler(ct);
+            btncancel.Click +=new EventHandler(btncancel_Click);
             btnFinish.Click +=delegate {
                 AlertDialog alertDialog = new AlertDialog.Builder(this).SetTitle("提示").SetMessage("您是否确定已找到车位？确定平台将自动把预定积分发放至卖家账户。")
                         .SetPositiveButton("确定", delegate {

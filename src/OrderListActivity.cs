@@ -31,7 +31,7 @@ namespace Park.Droid
             this.Caption = "订单管理";
             var txtOpenHistory = this.FindViewById<TextView>(Resource.Id.txtOpen);
             txtOpenHistory.Text = "历史订单";
-            txtOpenHistory.Click += new EventHandler(OpenFailurePark);
+            txtOpenHistory.Click += new EventHandler(OpenHistoryOrder);
 
             this.Loading.Show();
             Park.Droid.ParkWebService.ParkWebService s = new Park.Droid.ParkWebService.ParkWebService();
@@ -112,7 +112,7 @@ namespace Park.Droid
                 this.StartActivity(call);
             };
         }
-        private void OpenFailurePark(object sender, EventArgs e)
+        private void OpenHistoryOrder(object sender, EventArgs e)
         {
             this.StartActivity(typeof(HistoryOrderActivity));
         }

@@ -33,7 +33,7 @@ namespace Park.Droid
         /// <summary>
         /// Nothing shown changes this value, so confirming always takes the balance-payment branch.
         /// </summary>
-        private string startActivity = "balance";
+        private string paymethod = "balance";
 
         /// <summary>
         /// Loads layout and header, reads the order id, starts the order fetch and wires the pay
@@ -70,7 +70,7 @@ namespace Park.Droid
                         .SetMessage("预订积分将由小P停车暂时代收。在您停好车之后，费用将打至卖家账户。")
                         .SetPositiveButton("确定", delegate 
                         {
-                            if (startActivity == "balance")
+                            if (paymethod == "balance")
                             {
                                 Loading.Show();
                                 parkwebservice.Order_PayCompleted -= new ParkWebService.Order_PayCompletedEventHandler(Order_PayCompleted);

@@ -60,7 +60,7 @@ namespace Park.Droid
             View tuichu = FindViewById(Resource.Id.upotheract);
             tuichu.Click += (sender, e) =>
                 {
-                   AlertDialog altDemo=new AlertDialog.Builder(this)
+                   AlertDialog alt=new AlertDialog.Builder(this)
                         .SetTitle("提示")
                         .SetMessage("确认退出小P停车？")
                         .SetPositiveButton("确定", (b, ev) =>
@@ -77,7 +77,7 @@ namespace Park.Droid
                             {
 
                             }).Create();
-                            altDemo.Show();
+                            alt.Show();
                 };
             View act_js = FindViewById(Resource.Id.act_js);
             act_js.Click+=(sender,e)=>

@@ -22,8 +22,8 @@ namespace Park.Droid
         TextView txt_uname;
         TextView txt_money;
         Spinner spinType;
-        private static string[] m = new[] { "支付宝", "建设银行", "农业银行", "工商银行", "招商银行", "光大银行", "中国银行", "交通银行" };
-        private ArrayAdapter<string> adapguimo;
+        private static string[] types = new[] { "支付宝", "建设银行", "农业银行", "工商银行", "招商银行", "光大银行", "中国银行", "交通银行" };
+        private ArrayAdapter<string> adaptype;
 
         string type = "";
         private decimal money;
@@ -40,9 +40,9 @@ namespace Park.Droid
             Caption = "余额提现";
 
             spinType = FindViewById<Spinner>(Resource.Id.spinType);
-            adapguimo = new ArrayAdapter<string>(this, Android.Resource.Layout.SimpleSpinnerItem, m);
-            adapguimo.SetDropDownViewResource(Android.Resource.Layout.SimpleDropDownItem1Line);
-            spinType.Adapter = adapguimo;
+            adaptype = new ArrayAdapter<string>(this, Android.Resource.Layout.SimpleSpinnerItem, types);
+            adaptype.SetDropDownViewResource(Android.Resource.Layout.SimpleDropDownItem1Line);
+            spinType.Adapter = adaptype;
             spinType.ItemSelected += spinType_ItemSelected;
 
 
@@ -79,7 +79,7 @@ namespace Park.Droid
                     return;
                 }
 
-                AlertDialog builder = new AlertDialog.Builder(this).SetTitle("提示").SetMessage("确定信息正确，申请提现？")
+                AlertDialog dialog = new AlertDialog.Builder(this).SetTitle("提示").SetMessage("确定信息正确，申请提现？")
                 .SetPositiveButton("确定", (object send, DialogClickEventArgs even) =>
                 {
                     Loading.Show();
@@ -92,14 +92,14 @@ namespace Park.Droid
                 {
                     return;
                 }).Create();
-                builder.Show();//显示对话框
+                dialog.Show();//显示对话框
 
             };
         }
 
         private void spinType_ItemSelected(object sender, AdapterView.ItemSelectedEventArgs e)
         {
-            type = Convert.ToString(adapguimo.GetItem(e.Position));
+            type = Convert.ToString(adaptype.GetItem(e.Position));
         }
 
         private void pws_AddTiXianCompleted(object sender, ParkWebService.AddTiXianCompletedEventArgs e)

@@ -41,17 +41,17 @@ namespace Park.Droid.Activitys
             lvCity = FindViewById<ListView>(Resource.Id.lvCitys);
             lvCity.ItemClick += CityClick;
 
-            using (var sr1 = new StreamReader(Assets.Open("Provinces.json")))
+            using (var sr = new StreamReader(Assets.Open("Provinces.json")))
             {
                 var adapter = new ListAdapter<model.CityModel>(this, Resource.Layout.CityTypeRowView,
-                                                                     JsonConvert.DeserializeObject<List<model.CityModel>>(sr1.ReadToEnd()));
+                                                                     JsonConvert.DeserializeObject<List<model.CityModel>>(sr.ReadToEnd()));
                 adapter.ItemBound += ItemBound;
                 lvProvince.Adapter = adapter;
             }
 
-            using (var sr2 = new StreamReader(Assets.Open("Citys.json")))
+            using (var sr = new StreamReader(Assets.Open("Citys.json")))
             {
-                citys = JsonConvert.DeserializeObject<List<model.CityModel>>(sr2.ReadToEnd()).OrderBy(m => m.Name.SpellOfChar()).ToList();
+                citys = JsonConvert.DeserializeObject<List<model.CityModel>>(sr.ReadToEnd()).OrderBy(m => m.Name.SpellOfChar()).ToList();
             }
         }
 

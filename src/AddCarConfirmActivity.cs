@@ -60,8 +60,7 @@ namespace Park.Droid
 				if (!string.IsNullOrEmpty (mobile)) { 
 					Loading.Show ();
 					ws.AddCarCompleted += AddCarCompleted;
-					int userId = Shared.Id;
-					ws.AddCarAsync (userId, mobile, CarType, CarColor, LinceNo, defaultcar, linkperson, null);
+					ws.AddCarAsync (Shared.Id, mobile, CarType, CarColor, LinceNo, defaultcar, linkperson, null);
 				}
 			};
 		}
@@ -84,8 +83,7 @@ namespace Park.Droid
 			if (!string.IsNullOrEmpty (mobile)) { 
 				Loading.Show ();
 				ws.AddCarCompleted += AddCarCompleted;
-				int userId = Shared.Id;
-				ws.AddCarAsync (userId, mobile, CarType, CarColor, LinceNo, defaultcar, linkperson, IO.File.ReadAllBytes (image_src));
+				ws.AddCarAsync (Shared.Id, mobile, CarType, CarColor, LinceNo, defaultcar, linkperson, IO.File.ReadAllBytes (image_src));
 			}
 		}
 

@@ -225,10 +225,6 @@ namespace Park.Droid
                 txtAddress.Text = data.GetStringExtra("Address");
                 //地址转坐标
                 LatLng latLng = new LatLng(data.GetDoubleExtra("Latitude", 0), data.GetDoubleExtra("Longitude", 0));
-                var locationData = new MyLocationData.Builder()
-                                       .Latitude(latLng.Latitude)
-                                       .Longitude(latLng.Longitude)
-                                       .Build();
                 txtAddress.Tag = latLng;
             }
             base.OnActivityResult(requestCode, resultCode, data);
@@ -327,10 +323,6 @@ namespace Park.Droid
         {
             if (location == null)
                 return;
-            var locationData = new MyLocationData.Builder()
-                                    .Latitude(location.Latitude)
-                                    .Longitude(location.Longitude)
-                                    .Build();
             LatLng latLng = new LatLng(location.Latitude, location.Longitude);
             btnOther.Tag = location.City;
             area = location.District;

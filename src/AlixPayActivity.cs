@@ -156,14 +156,12 @@ namespace Park.Droid
 
 		private string getSignType()
 		{
-			string s = "sign_type=" + "\"" + "RSA" + "\"";
-			return s;
+			return "sign_type=" + "\"" + "RSA" + "\"";
 		}
 
 		private string getOutTradeNo()
 		{
-			string str = Intent.GetStringExtra("orderno");
-			return str;
+			return Intent.GetStringExtra("orderno");
 		}
 
 		private string getProductSubject()
@@ -178,8 +176,7 @@ namespace Park.Droid
 
 		private string getProductPrice()
 		{
-			string productPrice = Intent.GetDoubleExtra("price", 0).ToString();
-			return productPrice;
+			return Intent.GetDoubleExtra("price", 0).ToString();
 		}
 
 		public void dopay()
@@ -209,8 +206,7 @@ namespace Park.Droid
 		public bool Pay(string orderInfo, int orderid)
 		{
 			MobileSecurePayer msp = new MobileSecurePayer();
-			bool bRet = msp.pay(orderInfo, new MyHandler(this, orderid), (int)AlixId.RQF_PAY, this);
-			return bRet;
+			return msp.pay(orderInfo, new MyHandler(this, orderid), (int)AlixId.RQF_PAY, this);
 		}
 
 		void pws_GetOrderPayStateCompleted(object sender, ParkWebService.GetOrderPayStateCompletedEventArgs e)

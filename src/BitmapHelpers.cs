@@ -36,8 +36,7 @@ namespace Park.Droid
             options.InJustDecodeBounds = false;
             // Returns null if the file cannot be decoded, for example when the path is missing or
             // the file is not an image.
-            Bitmap resizedBitmap = BitmapFactory.DecodeFile(fileName, options);
-            return resizedBitmap;
+            return BitmapFactory.DecodeFile(fileName, options);
         }
     }
 }

@@ -161,11 +161,6 @@ namespace Park.Droid
             {
                 if (location == null || string.IsNullOrEmpty(location.City))
                     return;
-                MyLocationData locData = new MyLocationData.Builder().
-                                Latitude(location.Latitude).
-                                Longitude(location.Longitude).
-                                Build();
-                LatLng cenpt = new LatLng(location.Latitude, location.Longitude);
                 this.myloc = new LatLng(location.Latitude, location.Longitude);
                 Shared.MyCity = location.City;
                 Loading.Hide();

@@ -293,8 +293,7 @@ namespace Park.Droid
         /// </summary>
         private void spintype_ItemSelected(object sender, AdapterView.ItemSelectedEventArgs e)
         {
-            String showguimo = Convert.ToString(adapguimo.GetItem(e.Position)).Replace("米", "");
-            fanwei = Convert.ToInt32(showguimo);
+            fanwei = Convert.ToInt32(Convert.ToString(adapguimo.GetItem(e.Position)).Replace("米", ""));
             if (fanwei == 100)
             {
                 ZOOM = 18;

@@ -23,7 +23,6 @@ namespace Park.Droid
 		{
 
 			base.InitializeComponent();
-			new ColorDrawable(Color.Transparent);
 			SetContent(Resource.Layout.Messageview);
 			Caption = "通知中心";
 			listview = FindViewById<ListView>(Resource.Id.listview);

@@ -42,8 +42,7 @@ namespace Park.Droid
             signature.InitSign(priKey);
             Encoding _encoding = Encoding.GetEncoding(DEFAULT_CHARSET);
             signature.Update(_encoding.GetBytes(content));
-            byte[] signed = signature.Sign();
-            return Convert.ToBase64String(signed); ;
+            return Convert.ToBase64String(signature.Sign());
         }
         /// <summary>
         /// publicKey is Base64 X.509 SubjectPublicKeyInfo and sign is Base64. The content must be
@@ -61,8 +60,7 @@ namespace Park.Droid
             Encoding _encoding = Encoding.GetEncoding(DEFAULT_CHARSET);
             signature.InitVerify(pubKey);
             signature.Update(_encoding.GetBytes(content));
-            bool bverify = signature.Verify(Convert.FromBase64String(sign));
-            return bverify;
+            return signature.Verify(Convert.FromBase64String(sign));
         }
 
         /// <summary>

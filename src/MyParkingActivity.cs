@@ -126,9 +126,8 @@ namespace Park.Droid
 
         internal static void ItemBound(int position, ViewGroup v, model.ParkModel m)
         {
-            TextView addtimeText = v.FindViewById<TextView>(Resource.Id.add_time);
             // Times are stored 8 hours behind local display time, so 02:00 is shown as 10:00.
-            addtimeText.Text = m.addtime.AddHours(8).ToString("yyyy-MM-dd HH:mm:ss");
+            v.FindViewById<TextView>(Resource.Id.add_time).Text = m.addtime.AddHours(8).ToString("yyyy-MM-dd HH:mm:ss");
             // Price is shown in points.
             v.FindViewById<TextView>(Resource.Id.price).Text = m.price + "分";
             v.FindViewById<TextView>(Resource.Id.parking_price).Text = "停车费:"+m.parking_price;

@@ -33,8 +33,7 @@ namespace Park.Droid
             {
                 // Only a leading yuan sign is stripped; any other non-numeric text in the price
                 // field makes double.Parse throw.
-                string temp = txtprice.Text.Replace("￥", "");
-                double tempdec = double.Parse(temp) * 0.2;
+                double tempdec = double.Parse(txtprice.Text.Replace("￥", "")) * 0.2;
                 // Cancelling a paid order costs 20% of the price in points, always rounded up to a
                 // whole number: a price of 12.3 gives 2.46, truncated to 2, plus 1 for the
                 // remainder, so 3 points.
@@ -131,14 +130,12 @@ namespace Park.Droid
                 alertDialog.Show();
             };
             txtmaiphone.Click+=delegate {
-                string phoneno = txtmaiphone.Text;
-                Intent intent = new Intent(Intent.ActionCall, Uri.Parse("tel:" + phoneno));
+                Intent intent = new Intent(Intent.ActionCall, Uri.Parse("tel:" + txtmaiphone.Text));
                 StartActivity(intent);
             };
             View tm = FindViewById(Resource.Id.tm);
             tm.Click += delegate {
-                string phoneno = txtmaiphone.Text;
-                Intent intent = new Intent(Intent.ActionCall, Uri.Parse("tel:" + phoneno));
+                Intent intent = new Intent(Intent.ActionCall, Uri.Parse("tel:" + txtmaiphone.Text));
                 StartActivity(intent);
             };
         }
@@ -155,15 +152,13 @@ namespace Park.Droid
                     alertDialog = new AlertDialog.Builder(this).SetTitle("违约调解").SetMessage("是否先联系一下卖方？")
                         .SetNegativeButton("联系卖方", delegate
                         {
-                            string phoneno = txtmaiphone.Text;
-                            Intent intent = new Intent(Intent.ActionCall, Uri.Parse("tel:" + phoneno));
+                            Intent intent = new Intent(Intent.ActionCall, Uri.Parse("tel:" + txtmaiphone.Text));
                             StartActivity(intent);
                         })
                         .SetPositiveButton("违约调解", delegate
                         {
-                            string paystate = txtpaystate.Text; 
                             // A dispute may only be opened for a paid order.
-                            if (paystate != "已支付") { ShowToast("该笔订单未付款，不符合违约调解情况！"); return; }
+                            if (txtpaystate.Text != "已支付") { ShowToast("该笔订单未付款，不符合违约调解情况！"); return; }
                             Intent intent = new Intent(this, typeof(OrderTousuActivity));
                             intent.PutExtra("orderid", orderid);
                             intent.PutExtra("orderno", txtorderno.Text);
@@ -332,8 +327,7 @@ namespace Park.Droid
                         AlertDialog alertDialog = new AlertDialog.Builder(this).SetTitle("提示").SetMessage("您的预计到达时间大于车位失效时间，是否联系车位主？")
                         .SetPositiveButton("联系他", delegate
                         {
-                            string phoneno = txtmaiphone.Text;
-                            Intent intent = new Intent(Intent.ActionCall, Uri.Parse("tel:" + phoneno));
+                            Intent intent = new Intent(Intent.ActionCall, Uri.Parse("tel:" + txtmaiphone.Text));
                             StartActivity(intent);
                         }).SetNegativeButton("取消", delegate { }
                         )

@@ -102,8 +102,7 @@ namespace Park.Droid
 
             txtmaiphone.Click += delegate
             {
-                string phone = txtmaiphone.Text;
-                Intent intent=new Intent(Intent.ActionCall,Android.Net.Uri.Parse("tel:" + phone));
+                Intent intent=new Intent(Intent.ActionCall,Android.Net.Uri.Parse("tel:" + txtmaiphone.Text));
                 StartActivity(intent);
             };
         }
@@ -285,9 +284,6 @@ namespace Park.Droid
                 ShowToast(e.Error.Message);
                 return;
             }
-
-            var result = e.Result;
-
         }
 
         void GetCarInfoCompleted(object sender, ParkWebService.GetCarInfoCompletedEventArgs e)
@@ -306,8 +302,7 @@ namespace Park.Droid
 
             if (model != null)
             {
-                var carright = model.Color + "     " + model.Brand + "    " + model.Plate;
-                txt_od_maicar.Text = carright;
+                txt_od_maicar.Text = model.Color + "     " + model.Brand + "    " + model.Plate;
             }
 
         }

@@ -101,14 +101,12 @@ namespace Park.Droid
             // a reused row view collects more than one.
             phone.Click += (sender, e) =>
             {
-                string number = txtphone.Text;
-                Intent call = new Intent("android.intent.action.CALL", Android.Net.Uri.Parse("tel:" + number));
+                Intent call = new Intent("android.intent.action.CALL", Android.Net.Uri.Parse("tel:" + txtphone.Text));
                 this.StartActivity(call);
             };
             txtphone.Click += (sender, e) =>
             {
-                string number = txtphone.Text;
-                Intent call = new Intent("android.intent.action.CALL", Android.Net.Uri.Parse("tel:" + number));
+                Intent call = new Intent("android.intent.action.CALL", Android.Net.Uri.Parse("tel:" + txtphone.Text));
                 this.StartActivity(call);
             };
         }

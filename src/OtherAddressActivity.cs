@@ -198,9 +198,7 @@ namespace Park.Droid
             // alone also counts as a match.
             Regex RegCHZN = new Regex("[\u2E80-\u9FFF0-9]");
 
-            Match matchCollection = RegCHZN.Match(inputData);
-
-            return matchCollection.Success;
+            return RegCHZN.Match(inputData).Success;
         }
 
 
@@ -271,10 +269,6 @@ namespace Park.Droid
                 // A null location leaves myloc unset, so polling continues.
                 if (location == null)
                     return;
-                MyLocationData data = (new MyLocationData.Builder())
-                        .Latitude(location.Latitude)
-                        .Longitude(location.Longitude).Build();
-                LatLng msg = new LatLng(location.Latitude, location.Longitude);
                 myloc = new LatLng(location.Latitude, location.Longitude);
                 Shared.MyCity = location.City;
                 Loading.Hide();

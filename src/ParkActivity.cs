@@ -145,8 +145,7 @@ namespace Park.Droid
             var btnPhoneCall = this.FindViewById(Resource.Id.btnCarCall);
             btnPhoneCall.Click += (sender, e) =>
                 {
-                    var call = linkphone;
-                    var uri = Android.Net.Uri.Parse("tel:" + call);
+                    var uri = Android.Net.Uri.Parse("tel:" + linkphone);
                     var intent = new Intent(Intent.ActionCall, uri);
                     this.StartActivity(intent);
                 };
@@ -492,8 +491,7 @@ namespace Park.Droid
             var carmodel = string.IsNullOrEmpty(result) ? null : JsonConvert.DeserializeObject<CarModel>(result);
             if (carmodel != null)
             {
-                string strcarinfo = carmodel.Color + "     " + carmodel.Brand;
-                txtcarinfo.Text = strcarinfo;
+                txtcarinfo.Text = carmodel.Color + "     " + carmodel.Brand;
 
 
             }

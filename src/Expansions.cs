@@ -64,7 +64,7 @@ namespace Park.Droid
             if (bytes.Length < 2)
                 return ch;
             ushort code = (ushort)(bytes[0] << 8);
-            code += (ushort)bytes[1];
+            code += bytes[1];
             ushort[] table = new ushort[] {
 				45217, 45253, 45761, 46318, 46826, 47010, 47297, 47614, 48119, 48119,
 				49062, 49324, 49896, 50371, 50614, 50622, 50906, 51387, 51446, 52218,

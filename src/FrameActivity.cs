@@ -88,13 +88,13 @@ namespace Park.Droid
         protected void SetContent(int layoutResID)
         {
             this.Frame.RemoveAllViews();
-            this.Frame.AddView(this.LayoutInflater.Inflate(layoutResID, null, false), new LinearLayout.LayoutParams(-1, -1));
+            this.Frame.AddView(this.LayoutInflater.Inflate(layoutResID, null, false), new LinearLayout.LayoutParams(ViewGroup.LayoutParams.MatchParent, ViewGroup.LayoutParams.MatchParent));
         }
 
         protected void SetContent(View view)
         {
             this.Frame.RemoveAllViews();
-            this.Frame.AddView(view, new FrameLayout.LayoutParams(-1, -1));
+            this.Frame.AddView(view, new FrameLayout.LayoutParams(ViewGroup.LayoutParams.MatchParent, ViewGroup.LayoutParams.MatchParent));
         }
 
         protected Toast ShowToast(string msg, ToastLength duration = ToastLength.Short)
